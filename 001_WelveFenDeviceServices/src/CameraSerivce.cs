@@ -1,0 +1,78 @@
+using WelveFen.DeviceServices.Converters;
+using WelveFen.DeviceServices.Exceptions;
+using WelveFen.DeviceServices.Interfaces;
+using WelveFen.DeviceServices.Models;
+using Plugin.Media;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace WelveFen.DeviceServices
+{
+    /// <summary>
+    /// Camera service
+    /// </summary>
+    public class CameraSerivce : ICameraService
+    {
+        /// <summary>
+        /// Camera service constructor
+        /// </summary>
+        public CameraSerivce()
+        {
+            // Plugin.Media has to be initialized before any of its capture calls are made, so
+            // construction does it once per service instance.
+            CrossMedia.Current.Initialize();
+        }
+
+        /// <summary>
+        /// This reports the same flag as IsTakePhotoSupported, so a device that can record video
+        /// but not take photos reads as having no camera.
+        /// </summary>
+        public bool IsCameraAvailable => CrossMedia.Current.IsTakePhotoSupported;
+
+        public bool IsTakePhotoSupported => CrossMedia.Current.IsTakePhotoSupported;
+
+        public bool IsTakeVideoSupported => CrossMedia.Current.IsTakeVideoSupported;
+
+        public async Task<MediaFile> TakePhotoAsync(StoreCameraMediaOptions options, CancellationToken token = default(CancellationToken))
+        {
+            // Both checks run before the plugin is called, so an unsupported device gets a
+            // CameraException rather than a plugin failure.
+            if (!IsCameraAvailable || !IsTakePhotoSupported)
+                throw new CameraException("No camera available.");
+
+            var cameraOptions = StoreCameraMediaOptionsConverter.ConvertForPluginMedia(options);
+
+            var media = await CrossMedia.Current.TakePhotoAsync(cameraOptions, token);
+
+            // A null result is passed straight back, so callers have to treat null as "nothing
+            // captured".
+            return media == null
+                ? null
+                : new MediaFile
+                {
+                    Path = media.Path,
+                    AlbumPath = media.AlbumPath
+                };
+        }
+
+        public async Task<MediaFile> TakeVideoAsync(StoreVideoOptions options, CancellationToken token = default(CancellationToken))
+        {
+            // Because IsCameraAvailable is the photo flag, video capture also needs photo support
+            // to get past this check.
+            if (!IsCameraAvailable || !IsTakeVideoSupported)
+                throw new CameraException("No camera available.");
+
+            var storeVideoOptions = StoreVideoOptionsConverter.ConvertForPluginMedia(options);
+
+            var media = await CrossMedia.Current.TakeVideoAsync(storeVideoOptions, token);
+
+            return media == null
+                ? null
+                : new MediaFile
+                {
+                    Path = media.Path,
+                    AlbumPath = media.AlbumPath
+                };
+        }
+    }
+}
