@@ -606,7 +606,7 @@ namespace WelveFen.RALSAVO.Services
                     if (result.IsSuccessStatusCode)
                     {
                         var content = await result.Content.ReadAsStringAsync();
-                        var mobileSettings = JsonConvert.DeserializeObject<Response<List<MobileSettings>>>(content);
+                        var mobileSettings = JsonConvert.DeserializeObject<Response<List<WebSettingsResponse.Data>>>(content);
                         var theme = new ThemeResponse();
                         if (mobileSettings?.Data != null)
                         {

@@ -10,7 +10,6 @@ using System;
 using System.Threading.Tasks;
 using WelveFen.RALSAVO.Services.Models.Responses;
 using WelveFen.RALSAVO.Services.Models.Entities;
-using WelveFen.RALSAVO.Services.Models.Requests.Events;
 namespace WelveFen.RALSAVO.Services
 {
     public class AdminService : BaseService, IAdminService

@@ -9,7 +9,6 @@ using WelveFen.RALSAVO.Services.Models.Requests;
 using WelveFen.RALSAVO.Services.Models.Responses;
 using WelveFen.RALSAVO.Services;
 using System.Collections.Generic;
-using WelveFen.RALSAVO.Services.Models.Requests.Events;
 
 namespace WelveFen.RALSAVO.Services
 {

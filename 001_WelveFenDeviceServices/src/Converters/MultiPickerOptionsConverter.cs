@@ -20,7 +20,7 @@ namespace WelveFen.DeviceServices.Converters
             {
                 AlbumSelectTitle = options.AlbumSelectTitle,
                 BackButtonTitle = options.BackButtonTitle,
-                BarStyle = options.BarStyle,
+                BarStyle = (MultiPickerBarStyle)options.BarStyle,
                 DoneButtonTitle = options.DoneButtonTitle,
                 LoadingTitle = options.LoadingTitle,
                 MaximumImagesCount = options.MaximumImagesCount,

@@ -18,8 +18,8 @@ namespace WelveFen.DeviceServices.Converters
                 CompressionQuality = options.CompressionQuality,
                 CustomPhotoSize = options.CustomPhotoSize,
                 MaxWidthHeight = options.MaxWidthHeight,
-                ModalPresentationStyle = options.ModalPresentationStyle,
-                PhotoSize = options.PhotoSize,
+                ModalPresentationStyle = (MediaPickerModalPresentationStyle)options.ModalPresentationStyle,
+                PhotoSize = (PhotoSize)options.PhotoSize,
                 RotateImage = options.RotateImage,
                 SaveMetaData = options.SaveMetaData
             };

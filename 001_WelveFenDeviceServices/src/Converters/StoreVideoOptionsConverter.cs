@@ -19,20 +19,20 @@ namespace WelveFen.DeviceServices.Converters
                 AllowCropping = options.AllowCropping,
                 CompressionQuality = options.CompressionQuality,
                 CustomPhotoSize = options.CustomPhotoSize,
-                DefaultCamera = options.DefaultCamera,
+                DefaultCamera = (CameraDevice)options.DefaultCamera,
                 Directory = options.Directory,
                 Location = LocationConverter.ConvertForPluginMedia(options.Location),
                 MaxWidthHeight = options.MaxWidthHeight,
-                ModalPresentationStyle = options.ModalPresentationStyle,
+                ModalPresentationStyle = (MediaPickerModalPresentationStyle)options.ModalPresentationStyle,
                 Name = options.Name,
                 OverlayViewProvider = options.OverlayViewProvider,
-                PhotoSize = options.PhotoSize,
+                PhotoSize = (PhotoSize)options.PhotoSize,
                 RotateImage = options.RotateImage,
                 SaveMetaData = options.SaveMetaData,
                 SaveToAlbum = options.SaveToAlbum,
                 DesiredLength = options.DesiredLength,
                 DesiredSize = options.DesiredSize,
-                Quality = options.Quality
+                Quality = (VideoQuality)options.Quality
             };
         }
     }

@@ -2,6 +2,7 @@ using WelveFen.RALSAVO.Services.Interfaces;
 using WelveFen.RALSAVO.Services.Models;
 using WelveFen.RALSAVO.Services.Models.Requests;
 using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 
 namespace WelveFen.RALSAVO.Services.Mocks
@@ -120,6 +121,16 @@ namespace WelveFen.RALSAVO.Services.Mocks
         }
 
         public Task<string> ValidateOTP(string username, string OTP)
+        {
+            throw new NotImplementedException();
+        }
+
+        public Task<IEnumerable<string>> GetWebBrandAsync()
+        {
+            throw new NotImplementedException();
+        }
+
+        public Task<AccountInfo> RetrieveCurrentUser(string username)
         {
             throw new NotImplementedException();
         }

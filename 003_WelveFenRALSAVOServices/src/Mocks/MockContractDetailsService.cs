@@ -46,5 +46,7 @@ namespace WelveFen.RALSAVO.Services.Mocks
                 throw e;
             }
         }
+
+        public BuyerPropertyModel SelectedProperty { get; set; }
     }
 }

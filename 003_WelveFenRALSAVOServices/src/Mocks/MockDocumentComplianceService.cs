@@ -188,5 +188,7 @@ namespace WelveFen.RALSAVO.Services.Mocks
         {
             throw new System.NotImplementedException();
         }
+
+        public BuyerPropertyModel SelectedProperty { get; set; }
     }
 }

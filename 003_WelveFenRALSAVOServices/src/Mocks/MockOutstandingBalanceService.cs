@@ -125,5 +125,7 @@ namespace WelveFen.RALSAVO.Services.Mocks
                 return items;
             });
         }
+
+        public BuyerPropertyModel SelectedProperty { get; set; }
     }
 }

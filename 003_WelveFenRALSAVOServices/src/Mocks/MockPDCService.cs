@@ -121,5 +121,7 @@ namespace WelveFen.RALSAVO.Services.Mocks
             };
             });
         }
+
+        public BuyerPropertyModel SelectedProperty { get; set; }
     }
 }

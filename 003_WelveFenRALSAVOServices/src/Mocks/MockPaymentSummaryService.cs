@@ -89,5 +89,7 @@ namespace WelveFen.RALSAVO.Services.Mocks
         {
             throw new NotImplementedException();
         }
+
+        public BuyerPropertyModel SelectedProperty { get; set; }
     }
 }

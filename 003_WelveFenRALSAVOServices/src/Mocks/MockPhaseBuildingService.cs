@@ -51,5 +51,10 @@ namespace WelveFen.RALSAVO.Services.Mocks
             return list;
         }
         #endregion
+
+        public Task<IEnumerable<PhaseBuilding>> GetWithAvailableUnitsAsync(string projectCode)
+        {
+            throw new NotImplementedException();
+        }
     }
 }

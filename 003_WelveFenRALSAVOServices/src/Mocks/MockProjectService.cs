@@ -44,5 +44,20 @@ namespace WelveFen.RALSAVO.Services.Mocks
         }
 
         #endregion
+
+        public Task<IEnumerable<Project>> GetAsync()
+        {
+            throw new NotImplementedException();
+        }
+
+        public Task<IEnumerable<Project>> GetWithAvailableUnitsAsync()
+        {
+            throw new NotImplementedException();
+        }
+
+        public Task<IEnumerable<Project>> GetWithAvailableUnitsByLocationAsync(string location)
+        {
+            throw new NotImplementedException();
+        }
     }
 }

@@ -168,5 +168,7 @@ namespace WelveFen.RALSAVO.Services.Mocks
                 },
             });
         }
+
+        public BuyerPropertyModel SelectedProperty { get; set; }
     }
 }

@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using WelveFen.RALSAVO.Services.Models;
+
+namespace WelveFen.RALSAVO.Services.Interfaces
+{
+    public interface IBlockFloorClusterService
+    {
+        Task<IEnumerable<BlockFloorCluster>> GetAsync(string projectCode, string phaseBuildingCode);
+        Task<IEnumerable<BlockFloorCluster>> GetWithAvailableUnitsAsync(string projectCode, string phaseBuildingCode);
+    }
+}

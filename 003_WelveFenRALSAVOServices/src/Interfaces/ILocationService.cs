@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using WelveFen.RALSAVO.Services.Models;
+
+namespace WelveFen.RALSAVO.Services.Interfaces
+{
+    public interface ILocationService
+    {
+        Task<IEnumerable<Location>> GetAsync();
+        Task<IEnumerable<Location>> GetWithAvailableUnitsAsync();
+    }
+}

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using WelveFen.RALSAVO.Services.Models;
+
+namespace WelveFen.RALSAVO.Services.Interfaces
+{
+    public interface IOutstandingBalanceService
+    {
+        BuyerPropertyModel SelectedProperty { get; set; }
+        Task<IEnumerable<ContractPaymentDue>> GetOutstandingBalancesAsync(string contractNumber);
+        Task<ContractOutstandingBalanceSummary> GetOutstandingBalanceSummaryAsync(string contractNumber);
+        string GetDownloadLink(string contractNumber);
+    }
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using WelveFen.RALSAVO.Services.Models;
+
+namespace WelveFen.RALSAVO.Services.Interfaces
+{
+    public interface IPaymentSummaryService
+    {
+        BuyerPropertyModel SelectedProperty { get; set; }
+        Task<IEnumerable<ContractPaymentSummary>> GetPaymentSummaryAsync(string contractNumber);
+        string GetDownloadLink(string contractNumber);
+    }
+}

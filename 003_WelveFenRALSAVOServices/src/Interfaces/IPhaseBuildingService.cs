@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using WelveFen.RALSAVO.Services.Models;
+
+namespace WelveFen.RALSAVO.Services.Interfaces
+{
+    public interface IPhaseBuildingService
+    {
+        Task<IEnumerable<PhaseBuilding>> GetAsync(string projectCode);
+        Task<IEnumerable<PhaseBuilding>> GetWithAvailableUnitsAsync(string projectCode);
+    }
+}

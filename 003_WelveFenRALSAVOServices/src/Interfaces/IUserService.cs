@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using WelveFen.RALSAVO.Services.Models;
+
+namespace WelveFen.RALSAVO.Services.Interfaces
+{
+    public interface IUserService
+    {
+        User CurrentUser { get; }
+        User ImpersonatorUser { get; }
+    }
+}

@@ -1,0 +1,92 @@
+// Stand-in for the Plugin.FirebaseAnalytics package (an analytics service): each call is recorded in
+// CrossFirebaseAnalytics.Calls and printed to stdout instead of being sent.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Plugin.FirebaseAnalytics
+{
+    public static class CrossFirebaseAnalytics
+    {
+        private static readonly List<AnalyticsCall> calls = new List<AnalyticsCall>();
+
+        public static IFirebaseAnalytics Current { get; } = new RecordingAnalytics();
+
+        /// <summary>A copy of the calls made so far, oldest first.</summary>
+        public static IReadOnlyList<AnalyticsCall> Calls
+        {
+            get { lock (calls) return calls.ToList(); }
+        }
+
+        public static void ClearCalls()
+        {
+            lock (calls) calls.Clear();
+        }
+
+        internal static void Record(string method, params string[] arguments)
+        {
+            var call = new AnalyticsCall(method, arguments);
+            lock (calls) calls.Add(call);
+            Console.WriteLine("[analytics] " + call);
+        }
+    }
+
+    public interface IFirebaseAnalytics
+    {
+        void SetUserId(string userId);
+
+        void SetUserProperty(string name, string value);
+
+        void SetCurrentScreen(string screenName, string screenClass);
+
+        void LogEvent(string eventId, params Parameter[] parameters);
+    }
+
+    public class Parameter
+    {
+        public Parameter(string key, string value)
+        {
+            Key = key;
+            Value = value;
+        }
+
+        public string Key { get; }
+
+        public string Value { get; }
+    }
+
+    /// <summary>One recorded call: the method name and its arguments as text (an event's parameters as key=value).</summary>
+    public class AnalyticsCall
+    {
+        public AnalyticsCall(string method, IReadOnlyList<string> arguments)
+        {
+            Method = method;
+            Arguments = arguments;
+        }
+
+        public string Method { get; }
+
+        public IReadOnlyList<string> Arguments { get; }
+
+        public override string ToString() => Method + "(" + string.Join(", ", Arguments) + ")";
+    }
+
+    internal class RecordingAnalytics : IFirebaseAnalytics
+    {
+        public void SetUserId(string userId) =>
+            CrossFirebaseAnalytics.Record(nameof(SetUserId), userId);
+
+        public void SetUserProperty(string name, string value) =>
+            CrossFirebaseAnalytics.Record(nameof(SetUserProperty), name, value);
+
+        public void SetCurrentScreen(string screenName, string screenClass) =>
+            CrossFirebaseAnalytics.Record(nameof(SetCurrentScreen), screenName, screenClass);
+
+        public void LogEvent(string eventId, params Parameter[] parameters)
+        {
+            var arguments = new List<string> { eventId };
+            arguments.AddRange((parameters ?? new Parameter[0]).Select(p => p.Key + "=" + p.Value));
+            CrossFirebaseAnalytics.Record(nameof(LogEvent), arguments.ToArray());
+        }
+    }
+}

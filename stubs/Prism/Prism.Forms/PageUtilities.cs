@@ -1,0 +1,34 @@
+// Stand-in for Prism's page helpers (Prism.Common; package not served here). GetCurrentPage is also
+// the hook the phone stand-in uses to find the page a person sees.
+using System.Linq;
+using Xamarin.Forms;
+
+namespace Prism.Common
+{
+    public static class PageUtilities
+    {
+        /// <summary>
+        /// The page on top: the last modal page, else the main page; then, through NavigationPages
+        /// and TabbedPages, their current page. Null when there is no main page.
+        /// </summary>
+        public static Page GetCurrentPage(Page mainPage)
+        {
+            Page page = mainPage?.Navigation.ModalStack.LastOrDefault() ?? mainPage;
+            while (true)
+            {
+                if (page is NavigationPage navigationPage && navigationPage.CurrentPage != null)
+                {
+                    page = navigationPage.CurrentPage;
+                }
+                else if (page is TabbedPage tabbedPage && tabbedPage.CurrentPage != null)
+                {
+                    page = tabbedPage.CurrentPage;
+                }
+                else
+                {
+                    return page;
+                }
+            }
+        }
+    }
+}
