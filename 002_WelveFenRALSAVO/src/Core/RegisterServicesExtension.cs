@@ -2,6 +2,7 @@ using WelveFen.RALSAVO.Services;
 using WelveFen.RALSAVO.Services.Interfaces;
 using WelveFen.RALSAVO.Services.Models;
 using WelveFen.RALSAVO.Services.Mocks;
+using WelveFen.RALSAVO.ViewServices;
 using Prism.Ioc;
 
 namespace WelveFen.RALSAVO.Core
@@ -38,6 +39,7 @@ namespace WelveFen.RALSAVO.Core
             containerRegistry.RegisterSingleton<IOutstandingBalanceService, OutstandingBalanceService>();
             containerRegistry.RegisterSingleton<IAdminService, AdminService>();
             containerRegistry.Register<IPDCService, PDCService>();
+            containerRegistry.RegisterSingleton<ILoadingPageService, LoadingPageService>();
         }
     }
 }

@@ -24,6 +24,12 @@ namespace WelveFen.RALSAVO.CustomControl
             get;
         }
 
+        public Color BorderColor
+        {
+            set;
+            get;
+        }
+
         /// <summary>
         /// Runs when the bindable value changes and copies it onto the instance. Convert.ToInt32
         /// accepts any boxed numeric, so 4.5 becomes 4 and 5.5 becomes 6 under banker's rounding.

@@ -23,6 +23,12 @@ namespace WelveFen.RALSAVO.CustomControl
             get;
         }
 
+        public Color BorderColor
+        {
+            set;
+            get;
+        }
+
         /// <summary>
         /// Convert.ToInt32 rounds fractional values to the nearest even integer, so 2.5 becomes 2.
         /// A non-numeric value throws.

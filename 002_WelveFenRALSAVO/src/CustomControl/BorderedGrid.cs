@@ -43,6 +43,18 @@ namespace WelveFen.RALSAVO.CustomControl
             get;
         }
 
+        public Color BorderColor
+        {
+            set;
+            get;
+        }
+
+        public Color BorderFillColor
+        {
+            set;
+            get;
+        }
+
         /// <summary>
         /// Convert.ToInt32 applies banker's rounding to fractional input, so 7.5 becomes 8 and 6.5
         /// becomes 6.

@@ -37,6 +37,7 @@ namespace WelveFen.RALSAVO.CustomControl
         /// </summary>
         public static readonly BindableProperty BorderRadiusProperty = BindableProperty.Create(nameof(BorderRadius), typeof(int), typeof(DrawserSelector), 10, BindingMode.TwoWay, null, BorderRadiusPropertyChanged, null, null);
         public int BorderRadius { get; set; }
+        private Color _defaultTextColor = Color.Default;
 
         private static void BorderRadiusPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {

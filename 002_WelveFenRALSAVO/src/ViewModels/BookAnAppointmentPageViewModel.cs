@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using Prism.Commands;
 using Prism.Navigation;
-using WelveFen.RALSAVO.DomainServices.Models;
 using WelveFen.RALSAVO.Services.Interfaces;
 using Plugin.FirebaseAnalytics;
 

@@ -158,7 +158,7 @@ namespace WelveFen.RALSAVO.ViewModels
                 var request = new ChangePasswordRequest { Id = userId, Username = username, Password = Password };
                 // The result is not inspected, so only an exception counts as failure and shows
                 // its message in the alert.
-                var result = await _accountService.ChangePasswordAsync(userId, request);
+                await _accountService.ChangePasswordAsync(userId, request);
 
                 await _dialogService.DisplayAlertAsync(this.Title, "Update password successfully", "Ok");
                 // An absolute URI resets the navigation stack, so the user must sign in again with

@@ -1,11 +1,10 @@
-using WelveFen.RALSAVO.Core.Platform;
 using Prism.Commands;
 using Prism.Navigation;
 using System;
 using WelveFen.RALSAVO.Services.Interfaces;
 using System.Threading.Tasks;
 using WelveFen.RALSAVO.Services;
-using WelveFen.RALSAVO.Core.Global;
+using static WelveFen.RALSAVO.Core.Global;
 
 
 namespace WelveFen.RALSAVO.ViewModels

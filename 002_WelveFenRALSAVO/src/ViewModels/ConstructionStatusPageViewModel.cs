@@ -73,7 +73,7 @@ namespace WelveFen.RALSAVO.ViewModels
             {
           
                 // Colour is derived from the status text; any failure leaves the default colour.
-                this.ConsStatusColor = Services.Helper.GetConstructionStatusColor( this.Property.ConstructionStatus );
+                this.ConsStatusColor = Helper.GetConstructionStatusColor( this.Property.ConstructionStatus );
             }
             catch (Exception ex)
             {

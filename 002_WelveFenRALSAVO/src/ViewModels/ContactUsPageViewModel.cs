@@ -1,4 +1,3 @@
-using WelveFen.RALSAVO.Core.Platform;
 using Prism.Commands;
 using Prism.Navigation;
 using System;

@@ -1,4 +1,4 @@
-using WelveFen.RALSAVO.Core.Global;
+using static WelveFen.RALSAVO.Core.Global;
 using WelveFen.RALSAVO.Services.Interfaces;
 using Prism.Commands;
 using Prism.Navigation;

@@ -126,8 +126,8 @@ namespace WelveFen.RALSAVO.ViewModels
                 // Completeness comes from the property's status text, not from whether the lacking
                 // list is empty.
                 this.IsCompleteDocument = isComplete(this._property.RequiredDocuments);
-                this.DocStatusColor = Services.Helper.GetDocumentStatusColor(this.IsCompleteDocument);
-                this.AccountStatusColor = Services.Helper.GetAccountStatusColor(this.Property.AccountStatus );
+                this.DocStatusColor = Helper.GetDocumentStatusColor(this.IsCompleteDocument);
+                this.AccountStatusColor = Helper.GetAccountStatusColor(this.Property.AccountStatus );
                 // Fetched last, so any earlier failure leaves the contact info unset.
                 this.LANVENOContactInfo = await _lanveNoContactInfoService.GetLANVENOContact();
                 this.IsBusy = false;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using WelveFen.RALSAVO.Services.Common.DynamicDataStores;
 using WelveFen.RALSAVO.Services.Interfaces;
 using WelveFen.RALSAVO.Services.Models;
 using WelveFen.RALSAVO.Services.Models.Requests;

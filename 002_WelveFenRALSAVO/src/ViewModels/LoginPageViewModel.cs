@@ -1,6 +1,6 @@
 using System;
 using WelveFen.RALSAVO.Core;
-using WelveFen.RALSAVO.Core.Global;
+using static WelveFen.RALSAVO.Core.Global;
 using WelveFen.RALSAVO.Services.Interfaces;
 using WelveFen.RALSAVO.Services.Models;
 using WelveFen.RALSAVO.Validations;

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Prism.Commands;
 using Prism.Navigation;
 using WelveFen.RALSAVO.ViewServices;
-using WelveFen.DeviceServices.Configurations;
 using WelveFen.RALSAVO.Services.Interfaces;
 using WelveFen.RALSAVO.Services.Models;
 using WelveFen.RALSAVO.Views;

@@ -1,7 +1,6 @@
 using System;
 
 using Prism.Commands;
-using Prism.Modularity;
 using Prism.Navigation;
 using Prism.Services;
 using WelveFen.RALSAVO.Services.Interfaces;

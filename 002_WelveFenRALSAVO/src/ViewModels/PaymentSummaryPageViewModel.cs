@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Prism.Commands;
-using Prism.Modularity;
 using Prism.Navigation;
 using Prism.Services;
 using WelveFen.RALSAVO.Services.Interfaces;
@@ -12,7 +11,6 @@ using System.Threading.Tasks;
 using System.Drawing;
 using WelveFen.RALSAVO.ViewServices;
 using Xamarin.Forms;
-using Xamarin.Forms.PancakeView.Assets;
 using Xamarin.Essentials;
 using Color = System.Drawing.Color;
 

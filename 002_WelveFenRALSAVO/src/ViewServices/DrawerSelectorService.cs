@@ -1,7 +1,7 @@
 using Prism.Navigation;
 using System;
 using System.Threading.Tasks;
-using static WelveFen.RALSAVO.Views.DrawerSelectorViews;
+using WelveFen.RALSAVO.Views.DrawerSelectorViews;
 
 namespace WelveFen.RALSAVO.ViewServices
 {

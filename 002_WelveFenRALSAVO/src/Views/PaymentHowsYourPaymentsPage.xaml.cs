@@ -1,14 +1,9 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using WelveFen.RALSAVO.Services.Image;
 using WelveFen.RALSAVO.ViewModels;
-using WelveFen.RALSAVO.ViewModels.Account;
 using Prism.Navigation;
-using Prism.Events;
 using Xamarin.Essentials;
 using WelveFen.RALSAVO.Services;
-using WelveFen.RALSAVO.Services.Navigation;
-using WelveFen.RALSAVO.Services.Models.Account;
 using Plugin.FirebaseAnalytics;
 using WelveFen.DeviceServices;
 

@@ -7,7 +7,7 @@ using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 namespace WelveFen.RALSAVO.Views
 {
     [DesignTimeVisible(false)]
-    public partial class PropertyMenuPage : TabbedPage
+    public partial class PropertyMenuPage : Xamarin.Forms.TabbedPage
     {
         public PropertyMenuPage()
         {

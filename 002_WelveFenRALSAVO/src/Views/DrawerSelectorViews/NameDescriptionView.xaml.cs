@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace WelveFen.RALSAVO.Views.DrawerSelectorViews
 {
-  [XamlFilePath("Views/DrawerSelectorViews/NameDescriptionView.xaml")]
   [XamlCompilation(XamlCompilationOptions.Compile)]
   public partial class NameDescriptionView : ViewCell
   {

@@ -6,7 +6,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Forms.Xaml.Internals;
 
-[XamlFilePath("Views/CashSales.xaml")]
 public partial class CashSales : ContentPage
 {
   /// <summary>

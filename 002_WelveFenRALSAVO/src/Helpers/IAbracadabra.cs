@@ -1,0 +1,9 @@
+namespace WelveFen.RALSAVO.Helpers
+{
+    /// <summary>
+    /// Marks the app's screen models.
+    /// </summary>
+    public interface IAbracadabra
+    {
+    }
+}

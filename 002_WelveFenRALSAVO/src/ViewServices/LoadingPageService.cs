@@ -1,0 +1,33 @@
+using System.Linq;
+using WelveFen.RALSAVO.Views;
+using Xamarin.Forms;
+
+namespace WelveFen.RALSAVO.ViewServices
+{
+    /// <summary>
+    /// Puts LoadingPage on top as a modal page and takes it off again. It goes through Xamarin.Forms
+    /// directly, not the navigation service, so the page underneath is not told it was left.
+    /// </summary>
+    public class LoadingPageService : ILoadingPageService
+    {
+        private static bool IsShown => Application.Current?.MainPage?.Navigation.ModalStack.LastOrDefault() is LoadingPage;
+
+        public void ShowLoadingPage()
+        {
+            Device.BeginInvokeOnMainThread(async () =>
+            {
+                if (Application.Current?.MainPage != null && !IsShown)
+                    await Application.Current.MainPage.Navigation.PushModalAsync(new LoadingPage(), false);
+            });
+        }
+
+        public void HideLoadingPage()
+        {
+            Device.BeginInvokeOnMainThread(async () =>
+            {
+                if (IsShown)
+                    await Application.Current.MainPage.Navigation.PopModalAsync(false);
+            });
+        }
+    }
+}
