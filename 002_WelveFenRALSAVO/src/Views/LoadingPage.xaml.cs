@@ -1,0 +1,17 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace WelveFen.RALSAVO.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class LoadingPage : ContentPage
+    {
+        /// <summary>
+        /// The semi-transparent overlay that ILoadingPageService puts over the current page while it is busy.
+        /// </summary>
+        public LoadingPage()
+        {
+            InitializeComponent();
+        }
+    }
+}
