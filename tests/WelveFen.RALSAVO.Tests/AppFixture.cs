@@ -108,7 +108,24 @@ namespace WelveFen.RALSAVO.Tests
     /// </summary>
     public static class Person
     {
-        public static Task<PhoneSession> StartAppAsync() => PhoneSession.StartAsync(AppFactory.Create);
+        public static async Task<PhoneSession> StartAppAsync()
+        {
+            var session = await PhoneSession.StartAsync(AppFactory.Create);
+            await session.SettledAsync("show");
+            return session;
+        }
+
+        /// <summary>
+        /// Runs a command, then waits while the loading overlay still shows: work off the main
+        /// thread (a first, cold run) can outlast the phone's idle wait.
+        /// </summary>
+        public static async Task<string> SettledAsync(this PhoneSession session, string command)
+        {
+            string printed = await session.RunAsync(command);
+            for (int tries = 0; session.PageName() == "LoadingPage" && tries < 30; tries++)
+                printed += await session.RunAsync("wait 1");
+            return printed;
+        }
 
         public static int Find(this PhoneSession session, string kind, string text)
         {
@@ -117,11 +134,11 @@ namespace WelveFen.RALSAVO.Tests
             return item.Number;
         }
 
-        public static Task<string> TypeAsync(this PhoneSession session, string entry, string text) => session.RunAsync($"type {session.Find("entry", entry)} {text}");
+        public static Task<string> TypeAsync(this PhoneSession session, string entry, string text) => session.SettledAsync($"type {session.Find("entry", entry)} {text}");
 
-        public static Task<string> TapAsync(this PhoneSession session, string kind, string text) => session.RunAsync($"tap {session.Find(kind, text)}");
+        public static Task<string> TapAsync(this PhoneSession session, string kind, string text) => session.SettledAsync($"tap {session.Find(kind, text)}");
 
-        public static Task<string> PickAsync(this PhoneSession session, string text) => session.RunAsync($"pick {session.Find("item", text)}");
+        public static Task<string> PickAsync(this PhoneSession session, string text) => session.SettledAsync($"pick {session.Find("item", text)}");
 
         public static string PageName(this PhoneSession session) => session.Screen.Page?.GetType().Name;
 
@@ -136,7 +153,7 @@ namespace WelveFen.RALSAVO.Tests
                 await session.TapAsync("checkbox", "Remember Me");
             if (admin)
                 await session.TapAsync("checkbox", "Sign in as Admin");
-            return await session.RunAsync($"tap {session.Screen.Items.Last(i => i.Kind == "button" && i.Text == "Log In").Number}");
+            return await session.SettledAsync($"tap {session.Screen.Items.Last(i => i.Kind == "button" && i.Text == "Log In").Number}");
         }
     }
 }
