@@ -59,6 +59,7 @@ namespace WelveFen.RALSAVO.Core
             containerRegistry.RegisterForNavigation<AdminSelectBuyerPage, AdminSelectBuyerViewModel>();
 
             containerRegistry.RegisterForNavigation<DevInitPage, DevInitViewModel>();
+            containerRegistry.RegisterForNavigation<UnitHoldingUnitInfoPage, UnitHoldingUnitInfoPageViewModel>();
 
             // These item pages go with the IDataStore<Item> mock; without that mock registered,
             // their view models may not resolve.
@@ -66,6 +67,7 @@ namespace WelveFen.RALSAVO.Core
             containerRegistry.RegisterForNavigation<ItemDetailPage, ItemDetailViewModel>();
             containerRegistry.RegisterForNavigation<NewItemPage, NewItemViewModel>();
             containerRegistry.RegisterForNavigation<ItemFilteredSearchPage, ItemFilteredSearchViewModel>();
+            containerRegistry.RegisterForNavigation<FilteredSearchPage, FilteredSearchPageViewModel>();
         }
     }
 }
