@@ -155,5 +155,18 @@ namespace WelveFen.RALSAVO.Tests
                 await session.TapAsync("checkbox", "Sign in as Admin");
             return await session.SettledAsync($"tap {session.Screen.Items.Last(i => i.Kind == "button" && i.Text == "Log In").Number}");
         }
+
+        /// <summary>Signs in a buyer whose account asks for the one-time code, and types the code the SMS stand-in printed.</summary>
+        public static async Task<string> SignInWithCodeAsync(this PhoneSession session, string username, string password)
+        {
+            string printed = await session.SignInAsync(username, password);
+            if (session.PageName() != "OTPValidationPage")
+                return printed;
+            string code = AppFixture.LastCode(username);
+            var boxes = session.Screen.Items.Where(i => i.Kind == "entry").Select(i => i.Number).ToList();
+            for (int digit = 0; digit < code.Length; digit++)
+                await session.SettledAsync($"type {boxes[digit]} {code[digit]}");
+            return printed + await session.TapAsync("button", "Submit");
+        }
     }
 }
