@@ -29,9 +29,14 @@ namespace WelveFen.RALSAVO.Tests
             registered.RegisterViews();
             var phone = await Person.StartAppAsync();
             await phone.SignInWithCodeAsync("juan.buyer", "Buyer#123");
-            Assert.Equal("MenuPage", phone.PageName());
+            await phone.TapAsync("tap", "My Properties");
+            await phone.PickAsync("Sunrise");
+            Assert.Equal("PropertyDetailsPage", phone.PageName());
 
-            foreach (var page in registered.Pages.Where(p => p.Key != "NavigationPage" && p.Key != "DevInitPage"))
+            // Left out: the navigation frame itself, the start that signs another user in, and the
+            // pages that show what their caller hands them (their own tests open them that way).
+            var handedIn = new[] { "NavigationPage", "DevInitPage", "ItemDetailPage", "DrawerSelectorPage", "ItemFilteredSearchPage" };
+            foreach (var page in registered.Pages.Where(p => !handedIn.Contains(p.Key)))
             {
                 string printed = await phone.SettledAsync("go " + page.Key);
                 Element shown = phone.Screen.Page;

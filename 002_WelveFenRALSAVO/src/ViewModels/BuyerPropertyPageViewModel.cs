@@ -132,6 +132,7 @@ namespace WelveFen.RALSAVO.ViewModels
 
 
             _propertyService.SelectedProperty = SelectedItem;
+            _unitService.SelectedUnit = SelectedItem.UnitName;
 
             await NavigationService.NavigateAsync("PropertyDetailsPage");
             // Clearing the selection lets the same item be tapped again on return; the null check
