@@ -40,13 +40,13 @@ namespace WelveFen.RALSAVO.Tests
         public static List<string> BackendLines { get; } = new List<string>();
 
         /// <summary>The last one-time code the SMS stand-in printed for the user.</summary>
-        public static string LastCode(string username)
+        public static string LastCode(string username) => Codes(username).LastOrDefault();
+
+        /// <summary>Every one-time code the SMS stand-in printed for the user, oldest first.</summary>
+        public static List<string> Codes(string username)
         {
             lock (BackendLines)
-            {
-                var line = BackendLines.LastOrDefault(l => l.StartsWith("[SMS]") && l.Contains("(" + username + ")"));
-                return line?.Split(' ').Last();
-            }
+                return BackendLines.Where(l => l.StartsWith("[SMS]") && l.Contains("(" + username + ")")).Select(l => l.Split(' ').Last()).ToList();
         }
 
         public static string BackendDll(string root) => Directory.GetFiles(Path.Combine(root, "stubs", "Backend", "bin"), "Backend.dll", SearchOption.AllDirectories).First();
@@ -159,9 +159,12 @@ namespace WelveFen.RALSAVO.Tests
         /// <summary>Signs in a buyer whose account asks for the one-time code, and types the code the SMS stand-in printed.</summary>
         public static async Task<string> SignInWithCodeAsync(this PhoneSession session, string username, string password)
         {
+            int sent = AppFixture.Codes(username).Count;
             string printed = await session.SignInAsync(username, password);
             if (session.PageName() != "OTPValidationPage")
                 return printed;
+            for (int tries = 0; AppFixture.Codes(username).Count == sent && tries < 50; tries++)
+                await Task.Delay(100);
             string code = AppFixture.LastCode(username);
             var boxes = session.Screen.Items.Where(i => i.Kind == "entry").Select(i => i.Number).ToList();
             for (int digit = 0; digit < code.Length; digit++)
