@@ -8,12 +8,12 @@ namespace WelveFen.RALSAVO.Core
     public static class RegisterMockServicesExtension
     {
         /// <summary>
-        /// Mock set for running without the backend. Every entry is transient except settings, a
-        /// singleton so saved values persist for the app's life.
+        /// Mock set for running without the backend. Every entry is transient except settings and
+        /// the item store, singletons so saved values and items persist for the app's life.
         /// </summary>
         public static void RegisterMockServices(this IContainerRegistry containerRegistry)
         {
-            containerRegistry.Register<IDataStore<Item>, MockDataStore>();
+            containerRegistry.RegisterSingleton<IDataStore<Item>, MockDataStore>();
             containerRegistry.Register<IPaymentModeService, MockPaymentModeService>();
             containerRegistry.Register<IBillsPaymentBankService, MockBillsPaymentBankService>();
             containerRegistry.Register<ISellerService, MockSellerService>();

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using WelveFen.RALSAVO.Views.DrawerSelectorViews;
+using Prism.Commands;
 using Prism.Navigation;
 
 namespace WelveFen.RALSAVO.ViewModels
@@ -35,6 +36,32 @@ namespace WelveFen.RALSAVO.ViewModels
         {
             get => _selectedItem;
             set => SetProperty(ref _selectedItem, value, OnSelectedItemChangedAsync);
+        }
+
+        private DelegateCommand<string> _searchKeyTextChangedCommand;
+        public DelegateCommand<string> SearchKeyTextChangedCommand => _searchKeyTextChangedCommand ??
+            (_searchKeyTextChangedCommand = new DelegateCommand<string>(ExecuteSearchKeyTextChangedCommand));
+
+        /// <summary>
+        /// Shows the items with a text property that contains the typed key, ignoring case; an
+        /// empty key shows them all.
+        /// </summary>
+        private void ExecuteSearchKeyTextChangedCommand(string searchKey)
+        {
+            if (_origItems == null)
+            {
+                return;
+            }
+            DisplayedList.Clear();
+            foreach (var item in _origItems)
+            {
+                if (string.IsNullOrEmpty(searchKey) || item.GetType().GetProperties()
+                    .Where(p => p.PropertyType == typeof(string))
+                    .Any(p => ((string)p.GetValue(item))?.IndexOf(searchKey, StringComparison.OrdinalIgnoreCase) >= 0))
+                {
+                    DisplayedList.Add(item);
+                }
+            }
         }
 
         private void AddAllItemsToDisplay()
