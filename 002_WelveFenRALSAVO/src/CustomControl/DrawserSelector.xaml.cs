@@ -10,6 +10,8 @@ namespace WelveFen.RALSAVO.CustomControl
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DrawserSelector : ContentView
     {
+        public DrawserSelector() => InitializeComponent();
+
         #region Bindable Properties
 
         /// <summary>
