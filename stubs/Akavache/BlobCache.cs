@@ -9,17 +9,13 @@ namespace Akavache
     public static class BlobCache
     {
         private static readonly object Sync = new object();
-        private static string dataDirectory;
         private static JsonBlobCache secure;
 
         public static string ApplicationName { get; set; }
 
-        /// <summary>Default: PHONE_DATA_DIR, else ralsavo-phone in the temp folder.</summary>
-        public static string DataDirectory
-        {
-            get { return dataDirectory ?? Environment.GetEnvironmentVariable("PHONE_DATA_DIR") ?? Path.Combine(Path.GetTempPath(), "ralsavo-phone"); }
-            set { dataDirectory = value; }
-        }
+        /// <summary>PHONE_DATA_DIR, else ralsavo-phone in the temp folder.</summary>
+        public static string DataDirectory =>
+            Environment.GetEnvironmentVariable("PHONE_DATA_DIR") ?? Path.Combine(Path.GetTempPath(), "ralsavo-phone");
 
         public static ISecureBlobCache InMemory { get; } = new JsonBlobCache(null);
 

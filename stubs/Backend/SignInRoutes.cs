@@ -33,7 +33,7 @@ namespace RalsavoBackend
                 return Api.Bare(token);
             });
 
-            app.MapGet("/mobileversion/api/v1/Mobile/Config/Version/{version}", (HttpRequest request, string version) =>
+            app.MapGet("/mobileversion/api/v1/Mobile/Config/Version/{version}", (HttpRequest request) =>
             {
                 var header = request.Headers.Authorization.ToString();
                 var token = header.StartsWith("Bearer ", StringComparison.OrdinalIgnoreCase) ? header.Substring(7).Trim() : "";
@@ -46,7 +46,7 @@ namespace RalsavoBackend
                 return Api.Bare(new
                 {
                     id = 1,
-                    version = string.IsNullOrEmpty(data.MobileVersion.CurrentVersion) ? version : data.MobileVersion.CurrentVersion,
+                    version = data.MobileVersion.CurrentVersion,
                     type = data.MobileVersion.Type,
                     sub_type = data.MobileVersion.Environment,
                     app_host_url = baseUrl,

@@ -75,8 +75,6 @@ namespace Phone
 
         public Task<T> InvokeAsync<T>(Func<T> function) => InvokeAsync(() => Task.FromResult(function()));
 
-        public Task InvokeAsync(Func<Task> function) => InvokeAsync(async () => { await function(); return true; });
-
         /// <summary>Runs the function on the main thread; the task ends when the function's task does.</summary>
         public Task<T> InvokeAsync<T>(Func<Task<T>> function)
         {

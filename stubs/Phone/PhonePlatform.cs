@@ -29,12 +29,6 @@ namespace Phone
         /// <summary>Where the phone prints what happens outside a page (addresses opened, errors). Default: the console.</summary>
         public static Action<string> Output { get; set; } = Console.WriteLine;
 
-        /// <summary>Every address the app opened (Device.OpenUri, Browser, Launcher), oldest first.</summary>
-        public static List<Uri> OpenedUris { get; } = new List<Uri>();
-
-        /// <summary>Set when the app asked to quit (Application.Quit).</summary>
-        public static bool QuitRequested { get; set; }
-
         /// <summary>Installs the platform once per process; later calls do nothing.</summary>
         public static void Install()
         {
@@ -55,7 +49,6 @@ namespace Phone
                 Device.SetFlowDirection(FlowDirection.LeftToRight);
                 DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
                 MessagingCenter.Subscribe<Page, AlertArguments>(Gate, Page.AlertSignalName, (page, args) => AddDialog(new Dialog(args)));
-                MessagingCenter.Subscribe<Page, ActionSheetArguments>(Gate, Page.ActionSheetSignalName, (page, args) => AddDialog(new Dialog(args)));
                 Xamarin.Essentials.Platform.OpenUriHandler = uri => OpenUriAsync(uri);
                 MainThread = loop;
             }
@@ -103,7 +96,7 @@ namespace Phone
             }
         }
 
-        /// <summary>The alerts and action sheets raised and not yet answered, oldest first; they stay pending until answered.</summary>
+        /// <summary>The alerts raised and not yet answered, oldest first; they stay pending until answered.</summary>
         public static List<Dialog> TakeDialogs()
         {
             lock (PendingDialogs)
@@ -131,10 +124,6 @@ namespace Phone
             Interlocked.Increment(ref _pendingOpens);
             try
             {
-                lock (OpenedUris)
-                {
-                    OpenedUris.Add(uri);
-                }
                 var lines = new List<string> { "opened: " + uri.AbsoluteUri };
                 lines.AddRange(await WebText.FetchAsync(uri));
                 Output(string.Join(Environment.NewLine, lines));
@@ -188,7 +177,6 @@ namespace Phone
             }
             IEnumerable<Page> children = page is NavigationPage navigationPage ? navigationPage.Navigation.NavigationStack
                 : page is MultiPage<Page> multiPage ? multiPage.Children
-                : page is FlyoutPage flyoutPage ? new[] { flyoutPage.Flyout, flyoutPage.Detail }
                 : Enumerable.Empty<Page>();
             foreach (Page child in children.Where(child => child != null).ToList())
             {
@@ -241,11 +229,7 @@ namespace Phone
 
             public void OpenUriAction(Uri uri) => _ = OpenUriAsync(uri);
 
-            public void QuitApplication()
-            {
-                QuitRequested = true;
-                Output("(the app quit)");
-            }
+            public void QuitApplication() => Output("(the app quit)");
 
             /// <summary>No renderer measures here: a view asks for its requested size, else a plain one.</summary>
             public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint)

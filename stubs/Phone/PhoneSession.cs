@@ -36,8 +36,8 @@ namespace Phone
         /// <summary>What was printed while the app started.</summary>
         public string StartText { get; private set; }
 
-        /// <summary>Set by quit, or when the app itself quit.</summary>
-        public bool Ended => _ended || PhonePlatform.QuitRequested;
+        /// <summary>Set by quit.</summary>
+        public bool Ended => _ended;
 
         /// <summary>
         /// Installs the platform (once per process), creates the app on the main thread as a phone's
@@ -47,7 +47,6 @@ namespace Phone
         public static async Task<PhoneSession> StartAsync(Func<Application> createApp, bool echo = false)
         {
             PhonePlatform.Install();
-            PhonePlatform.QuitRequested = false;
             var session = new PhoneSession(echo);
             PhonePlatform.Output = session.Write;
             session.App = await PhonePlatform.MainThread.InvokeAsync(() =>
@@ -192,14 +191,14 @@ namespace Phone
                 case "scroll":
                     return WithItem(words, Scroll);
                 case "back":
-                    return Navigate(navigation => navigation.GoBackAsync(), Back);
+                    return Navigate(navigation => navigation.GoBackAsync());
                 case "go":
                     if (words.Length < 2)
                     {
                         return "go needs a page name";
                     }
                     string name = string.Join(" ", words.Skip(1));
-                    return Navigate(navigation => navigation.NavigateAsync(name), () => "this app has no navigation service to open " + name);
+                    return Navigate(navigation => navigation.NavigateAsync(name));
                 default:
                     return "unknown command '" + verb + "'; " + Help;
             }
@@ -262,13 +261,6 @@ namespace Phone
                         return "checkbox " + item.Number + " is disabled";
                     }
                     checkBox.IsChecked = !checkBox.IsChecked;
-                    return null;
-                case Switch toggle:
-                    if (!toggle.IsEnabled)
-                    {
-                        return "switch " + item.Number + " is disabled";
-                    }
-                    toggle.IsToggled = !toggle.IsToggled;
                     return null;
                 case ToolbarItem toolbarItem:
                     if (!toolbarItem.IsEnabled)
@@ -378,57 +370,22 @@ namespace Phone
                     {
                         return "the list of item " + item.Number + " does not select items";
                     }
-                    if (selectable.SelectionMode == SelectionMode.Single)
-                    {
-                        selectable.SelectedItem = item.ListItem;
-                    }
-                    else if (selectable.SelectedItems.Contains(item.ListItem))
-                    {
-                        selectable.SelectedItems.Remove(item.ListItem);
-                    }
-                    else
-                    {
-                        selectable.SelectedItems.Add(item.ListItem);
-                    }
+                    selectable.SelectedItem = item.ListItem;
                     return null;
                 default:
                     return "item " + item.Number + " cannot be selected";
             }
         }
 
-        /// <summary>Through the app's navigation service (Prism), which works from the page on top; else the fallback.</summary>
-        string Navigate(Func<INavigationService, Task<INavigationResult>> navigate, Func<string> fallback)
+        /// <summary>Through the app's navigation service (Prism), which works from the page on top.</summary>
+        string Navigate(Func<INavigationService, Task<INavigationResult>> navigate)
         {
             if (App is PrismApplicationBase prismApp)
             {
                 _navigation = navigate(prismApp.Container.Resolve<INavigationService>());
                 return null;
             }
-            return fallback();
-        }
-
-        /// <summary>Without a navigation service: pops the top modal page, else the NavigationPage shown.</summary>
-        string Back()
-        {
-            Page root = App.MainPage;
-            if (root == null)
-            {
-                return "there is no page";
-            }
-            if (root.Navigation.ModalStack.Count > 0)
-            {
-                _ = root.Navigation.PopModalAsync();
-                return null;
-            }
-            for (Element element = Screen.CurrentPage(root); element != null; element = element.Parent)
-            {
-                if (element is NavigationPage navigationPage && navigationPage.Navigation.NavigationStack.Count > 1)
-                {
-                    _ = navigationPage.PopAsync();
-                    return null;
-                }
-            }
-            return "there is no page to go back to";
+            return "this app has no navigation service";
         }
 
         /// <summary>Prints a line: kept for the command's result, and written to the console at once when echoing.</summary>

@@ -16,7 +16,7 @@ namespace Phone
     {
         public int Number { get; internal set; }
 
-        /// <summary>label, entry, editor, search, button, checkbox, switch, picker, date, image, tap, item, tab, toolbar, web, busy.</summary>
+        /// <summary>label, entry, editor, search, button, checkbox, picker, date, image, tap, item, tab, toolbar, web, busy.</summary>
         public string Kind { get; internal set; }
 
         public string Text { get; internal set; }
@@ -31,10 +31,8 @@ namespace Phone
 
         public View ItemView { get; internal set; }
 
-        /// <summary>For a web view: the address shown, or the page's own HTML.</summary>
+        /// <summary>For a web view: the address shown.</summary>
         public Uri Address { get; internal set; }
-
-        public string Html { get; internal set; }
 
         public override string ToString() => "[" + Number + "] " + Kind + (string.IsNullOrEmpty(Text) ? "" : ": " + Text);
     }
@@ -58,7 +56,7 @@ namespace Phone
             IsModal = modal;
         }
 
-        /// <summary>The page shown: the top modal page, else the main page, followed through NavigationPages, TabbedPages and FlyoutPages.</summary>
+        /// <summary>The page shown: the top modal page, else the main page, followed through NavigationPages and TabbedPages.</summary>
         public Page Page { get; }
 
         public bool IsModal { get; }
@@ -80,7 +78,7 @@ namespace Phone
             return screen;
         }
 
-        /// <summary>Follows NavigationPages, TabbedPages and FlyoutPages to the page they show.</summary>
+        /// <summary>Follows NavigationPages and TabbedPages to the page they show.</summary>
         public static Page CurrentPage(Page page)
         {
             while (InnerPage(page) != null)
@@ -90,9 +88,9 @@ namespace Phone
             return page;
         }
 
-        /// <summary>The page a NavigationPage, TabbedPage or FlyoutPage shows; null for other pages.</summary>
+        /// <summary>The page a NavigationPage or TabbedPage shows; null for other pages.</summary>
         public static Page InnerPage(Page page) =>
-            (page as NavigationPage)?.CurrentPage ?? (page as MultiPage<Page>)?.CurrentPage ?? (page as FlyoutPage)?.Detail;
+            (page as NavigationPage)?.CurrentPage ?? (page as MultiPage<Page>)?.CurrentPage;
 
         /// <summary>The screen as text: a header line, then one line per item (web views with their page's text).</summary>
         public async Task<string> RenderAsync()
@@ -116,7 +114,6 @@ namespace Phone
             {
                 text.AppendLine().Append(item);
                 IEnumerable<string> lines = item.Address != null ? await WebText.FetchAsync(item.Address)
-                    : item.Html != null ? WebText.FromHtml(item.Html).Select(line => "    " + line)
                     : Enumerable.Empty<string>();
                 foreach (string line in lines)
                 {
@@ -208,9 +205,6 @@ namespace Phone
                 case CheckBox checkBox:
                     Add("checkbox", Check(checkBox.IsChecked) + NearbyText(checkBox) + Disabled(checkBox.IsEnabled), checkBox);
                     return;
-                case Switch toggle:
-                    Add("switch", Check(toggle.IsToggled) + NearbyText(toggle) + Disabled(toggle.IsEnabled), toggle);
-                    return;
                 case Picker picker:
                     string options = string.Join(" | ", picker.Items.Select((option, index) => index + ":" + option));
                     Add("picker", Quote(picker.Title) + (picker.SelectedIndex >= 0 ? picker.Items[picker.SelectedIndex] : "(none)")
@@ -225,11 +219,6 @@ namespace Phone
                     {
                         webItem.Text = address.AbsoluteUri;
                         webItem.Address = address;
-                    }
-                    else if (webView.Source is HtmlWebViewSource htmlSource)
-                    {
-                        webItem.Text = "(HTML)";
-                        webItem.Html = htmlSource.Html;
                     }
                     else
                     {
@@ -275,9 +264,7 @@ namespace Phone
                 Cell cell = cells[index];
                 object item = cell.BindingContext;
                 View view = (cell as ViewCell)?.View;
-                string text = cell is TextCell textCell ? string.Join(" | ", new[] { textCell.Text, textCell.Detail }.Where(s => !string.IsNullOrEmpty(s)))
-                    : view != null ? Summary(view)
-                    : item?.ToString();
+                string text = view != null ? Summary(view) : item?.ToString();
                 if (view != null && !IsShown(view))
                 {
                     continue;
@@ -305,7 +292,7 @@ namespace Phone
                 }
                 string text = view != null ? Summary(view) : item?.ToString();
                 string mark = itemsView is CarouselView carousel ? (carousel.Position == index ? " (current)" : "")
-                    : itemsView is SelectableItemsView selectable && (Equals(selectable.SelectedItem, item) || (selectable.SelectedItems?.Contains(item) ?? false)) ? " (selected)"
+                    : itemsView is SelectableItemsView selectable && Equals(selectable.SelectedItem, item) ? " (selected)"
                     : "";
                 AddListItem(itemsView, item, index, view, text + mark);
             }
@@ -480,7 +467,7 @@ namespace Phone
         }
 
         static bool IsTappable(View view) =>
-            !(view is Button || view is ImageButton || view is InputView || view is Picker || view is CheckBox || view is Switch)
+            !(view is Button || view is ImageButton || view is InputView || view is Picker || view is CheckBox)
             && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any();
 
         /// <summary>What a person sees of a view: its labels' texts, else its images.</summary>
@@ -556,7 +543,6 @@ namespace Phone
             {
                 case UriImageSource uri: return uri.Uri?.ToString() ?? "(no address)";
                 case FileImageSource file: return file.File;
-                case FontImageSource font: return "glyph " + font.Glyph;
                 default: return source?.GetType().Name ?? "(none)";
             }
         }

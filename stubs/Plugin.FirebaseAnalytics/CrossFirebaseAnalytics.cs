@@ -1,5 +1,5 @@
-// Stand-in for the Plugin.FirebaseAnalytics package (an analytics service): each call is recorded in
-// CrossFirebaseAnalytics.Calls and printed to stdout instead of being sent.
+// Stand-in for the Plugin.FirebaseAnalytics package (an analytics service): each call is printed to
+// stdout instead of being sent.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -8,25 +8,11 @@ namespace Plugin.FirebaseAnalytics
 {
     public static class CrossFirebaseAnalytics
     {
-        private static readonly List<AnalyticsCall> calls = new List<AnalyticsCall>();
-
         public static IFirebaseAnalytics Current { get; } = new RecordingAnalytics();
-
-        /// <summary>A copy of the calls made so far, oldest first.</summary>
-        public static IReadOnlyList<AnalyticsCall> Calls
-        {
-            get { lock (calls) return calls.ToList(); }
-        }
-
-        public static void ClearCalls()
-        {
-            lock (calls) calls.Clear();
-        }
 
         internal static void Record(string method, params string[] arguments)
         {
             var call = new AnalyticsCall(method, arguments);
-            lock (calls) calls.Add(call);
             Console.WriteLine("[analytics] " + call);
         }
     }

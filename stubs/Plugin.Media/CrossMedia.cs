@@ -11,8 +11,6 @@ namespace Plugin.Media
     {
         private static bool? hasCamera;
         private static bool? hasGallery;
-        private static string dataDirectory;
-        private static string cameraDirectory;
         private static string galleryDirectory;
 
         public static IMedia Current { get; } = new MediaImplementation();
@@ -31,19 +29,12 @@ namespace Plugin.Media
             set { hasGallery = value; }
         }
 
-        /// <summary>Default: PHONE_DATA_DIR, else ralsavo-phone in the temp folder.</summary>
-        public static string DataDirectory
-        {
-            get { return dataDirectory ?? Environment.GetEnvironmentVariable("PHONE_DATA_DIR") ?? Path.Combine(Path.GetTempPath(), "ralsavo-phone"); }
-            set { dataDirectory = value; }
-        }
+        /// <summary>PHONE_DATA_DIR, else ralsavo-phone in the temp folder.</summary>
+        public static string DataDirectory =>
+            Environment.GetEnvironmentVariable("PHONE_DATA_DIR") ?? Path.Combine(Path.GetTempPath(), "ralsavo-phone");
 
-        /// <summary>Where taken photos and videos are written. Default: DataDirectory/camera.</summary>
-        public static string CameraDirectory
-        {
-            get { return cameraDirectory ?? Path.Combine(DataDirectory, "camera"); }
-            set { cameraDirectory = value; }
-        }
+        /// <summary>Where taken photos and videos are written: DataDirectory/camera.</summary>
+        public static string CameraDirectory => Path.Combine(DataDirectory, "camera");
 
         /// <summary>Where picks come from. Default: PHONE_GALLERY_DIR, else DataDirectory/gallery.</summary>
         public static string GalleryDirectory

@@ -1,4 +1,5 @@
-// Stand-in for the Xamarin.Essentials package: what the phone stand-in (or a test) sets up.
+// Stand-in for the Xamarin.Essentials package: what the phone stand-in sets up (OpenUriHandler) and
+// where the device's data is kept (DataDirectory).
 using System;
 using System.IO;
 using System.Threading.Tasks;
@@ -7,20 +8,12 @@ namespace Xamarin.Essentials
 {
     public static class Platform
     {
-        private static string dataDirectory;
-
         /// <summary>Receives every address Browser.OpenAsync and Launcher.OpenAsync open. Unset: printed to stdout.</summary>
         public static Func<Uri, Task> OpenUriHandler { get; set; }
 
-        /// <summary>What DeviceInfo.Platform reports. Default: Android.</summary>
-        public static DevicePlatform DevicePlatform { get; set; } = DevicePlatform.Android;
-
-        /// <summary>Where Preferences keeps its file. Default: PHONE_DATA_DIR, else ralsavo-phone in the temp folder.</summary>
-        public static string DataDirectory
-        {
-            get { return dataDirectory ?? Environment.GetEnvironmentVariable("PHONE_DATA_DIR") ?? Path.Combine(Path.GetTempPath(), "ralsavo-phone"); }
-            set { dataDirectory = value; }
-        }
+        /// <summary>Where Preferences keeps its file: PHONE_DATA_DIR, else ralsavo-phone in the temp folder.</summary>
+        public static string DataDirectory =>
+            Environment.GetEnvironmentVariable("PHONE_DATA_DIR") ?? Path.Combine(Path.GetTempPath(), "ralsavo-phone");
 
         internal static Task OpenUri(string opener, Uri uri)
         {

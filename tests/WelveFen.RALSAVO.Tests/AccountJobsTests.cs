@@ -99,7 +99,7 @@ namespace WelveFen.RALSAVO.Tests
             string dataFile = Path.Combine(_fixture.DataDirectory, "old-version-data.json");
             Directory.CreateDirectory(_fixture.DataDirectory);
             string json = File.ReadAllText(Path.Combine(_fixture.Root, "stubs", "Backend", "data.json"));
-            File.WriteAllText(dataFile, json.Replace("\"currentVersion\": null", "\"currentVersion\": \"9.9.9\""));
+            File.WriteAllText(dataFile, json.Replace("\"currentVersion\": \"1.0.0\"", "\"currentVersion\": \"9.9.9\""));
             int port = AppFixture.FreePort();
             var backend = _fixture.StartBackend(port, dataFile, out _);
             try

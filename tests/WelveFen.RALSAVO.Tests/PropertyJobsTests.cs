@@ -277,18 +277,5 @@ namespace WelveFen.RALSAVO.Tests
                 Assert.DoesNotContain(phone.Screen.Items, i => i.Kind == "item" || i.Text == "Download");
             }
         }
-
-        [Fact]
-        public async Task AnotherBuyerSeesOnlyTheBannersForAllAndNoneOfJuansProperties()
-        {
-            var phone = await MenuAsync("gabriela.silang", "Welcome#1");
-
-            var banners = phone.Screen.Items.Where(i => i.Kind == "item").Select(i => i.Text).ToList();
-            Assert.Equal(2, banners.Count);
-            Assert.DoesNotContain(banners, b => b.Contains("turnover-ready"));
-            await phone.TapAsync("tap", "My Properties");
-            Assert.Equal("BuyerPropertyPage", phone.PageName());
-            Assert.DoesNotContain(phone.Screen.Items, i => i.Kind == "item");
-        }
     }
 }

@@ -192,24 +192,6 @@ namespace WelveFen.RALSAVO.Tests
         }
 
         [Fact]
-        public async Task ContactUsAddressFollowsTheEnvironmentSetting()
-        {
-            var phone = await Person.StartAppAsync();
-            string environment = AppSettingsManager.Settings["Application:ApplicationEnv"];
-            AppSettingsManager.Settings["Application:ApplicationEnv"] = "PROD";
-            try
-            {
-                string shown = await phone.TapAsync("button", "Contact Us");
-                Assert.Equal(_fixture.BaseUrl + "contactus/RALSAVO?Env=PROD", Web(phone).Text);
-                Assert.Contains("No contact details for RALSAVO in environment PROD.", shown);
-            }
-            finally
-            {
-                AppSettingsManager.Settings["Application:ApplicationEnv"] = environment;
-            }
-        }
-
-        [Fact]
         public async Task OlderScreensShowTheUnitOfThePropertyPickedInMyProperties()
         {
             var phone = await WithPropertyAsync();

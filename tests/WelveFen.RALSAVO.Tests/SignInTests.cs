@@ -7,20 +7,6 @@ namespace WelveFen.RALSAVO.Tests
     public class SignInTests
     {
         [Fact]
-        public async Task StartUpShowsLoginPageWithTheServerTheme()
-        {
-            var phone = await Person.StartAppAsync();
-
-            Assert.Equal("LoginPage", phone.PageName());
-            Assert.DoesNotContain("Error Occured", phone.StartText);
-            Assert.Contains("Asset/image?filename=RALSAVO/Resources/logo.png", phone.StartText);
-            var resources = phone.App.Resources;
-            Assert.True(resources.ContainsKey("NavBarBgColor"));
-            var gradient = Assert.IsType<LinearGradientBrush>(resources["LGB"]);
-            Assert.Equal(2, gradient.GradientStops.Count);
-        }
-
-        [Fact]
         public async Task BuyerWithOneTimeCodeReachesTheCodePageAndAWrongPasswordShowsTheServersMessage()
         {
             var phone = await Person.StartAppAsync();

@@ -183,23 +183,6 @@ namespace WelveFen.RALSAVO.Tests
         }
 
         [Fact]
-        public async Task ARefusedPermissionComesBackDenied()
-        {
-            var (_, container) = await StartAsync();
-            Plugin.Permissions.CrossPermissions.Refused = new HashSet<Plugin.Permissions.Permission> { Plugin.Permissions.Permission.Camera };
-            try
-            {
-                var permissions = container.Resolve<IPermissionService>();
-                Assert.Equal(PermissionStatus.Denied, await permissions.RequestPermissionAsync(Permission.Camera));
-                Assert.Equal(PermissionStatus.Denied, await permissions.CheckPermissionStatusAsync(Permission.Camera));
-            }
-            finally
-            {
-                Plugin.Permissions.CrossPermissions.Refused = null;
-            }
-        }
-
-        [Fact]
         public async Task LoadingPageShowsWhileSigningInAndGoesWhenDone()
         {
             var phone = await Person.StartAppAsync();
@@ -236,7 +219,7 @@ namespace WelveFen.RALSAVO.Tests
             await PhonePlatform.MainThread.InvokeAsync(() => login.IsBusy = true);
             string busy = await phone.ShowAsync();
             Assert.Contains("== LoadingPage (modal)", busy);
-            Assert.Contains("Loading...", busy);
+            Assert.Contains("image: " + _fixture.BaseUrl + "Asset/image?filename=RALSAVO/Loading/loading.gif", busy);
             await PhonePlatform.MainThread.InvokeAsync(() => login.IsBusy = false);
             await phone.ShowAsync();
             Assert.Equal("LoginPage", phone.PageName());

@@ -10,8 +10,6 @@ namespace WelveFen.RALSAVO.Services.Interfaces
         Task<AccountInfo> GetAccountInfoAsync(string Id);
         Task<AccountInfo> GetAccountInfoByUsernameAsync(string userName);
         Task<SignInResult> SignInAsync(string userName, string password);
-        Task<IEnumerable<string>> GetWebBrandAsync();
-        Task<AccountInfo> RetrieveCurrentUser(string username);
         Task SignoutAsync();
         Task UpdateAccountSecurityInfoAsync(string Id, SecurityUpdateRequest request);
         Task ChangePasswordAsync(string Id, ChangePasswordRequest request);

@@ -6,7 +6,6 @@ namespace WelveFen.RALSAVO.Services.Interfaces
 {
     public interface IBlockFloorClusterService
     {
-        Task<IEnumerable<BlockFloorCluster>> GetAsync(string projectCode, string phaseBuildingCode);
         Task<IEnumerable<BlockFloorCluster>> GetWithAvailableUnitsAsync(string projectCode, string phaseBuildingCode);
     }
 }

@@ -6,7 +6,6 @@ namespace WelveFen.RALSAVO.Services.Interfaces
 {
     public interface IContractDetailsService
     {
-        BuyerPropertyModel SelectedProperty { get; set; }
         Task<ContractInfo> GetContractInfos(string contractNumber);
     }
 }

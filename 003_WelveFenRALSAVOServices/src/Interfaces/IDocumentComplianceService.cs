@@ -6,9 +6,6 @@ namespace WelveFen.RALSAVO.Services.Interfaces
 {
     public interface IDocumentComplianceService
     {
-        BuyerPropertyModel SelectedProperty { get; set; }
         Task<IEnumerable<ContractDocuments>> GetAllDocuments(string contractNumber);
-        Task<IEnumerable<ContractDocuments>> GetLackingDocuments(string contractNumber);
-        Task<IEnumerable<ContractDocuments>> GetSubmittedDocuments(string contractNumber);
     }
 }

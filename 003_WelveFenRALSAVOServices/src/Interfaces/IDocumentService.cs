@@ -1,12 +1,6 @@
-using System.Collections.Generic;
-using System.Threading.Tasks;
-using WelveFen.RALSAVO.Services.Models;
-
 namespace WelveFen.RALSAVO.Services.Interfaces
 {
     public interface IDocumentService
     {
-        Task<IEnumerable<DocumentType>> GetTypesAsync();
-        Task<IEnumerable<DocumentType>> GetTypesByAllocationAsync(string allocationCode);
     }
 }

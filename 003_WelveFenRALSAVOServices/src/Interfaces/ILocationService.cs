@@ -6,7 +6,6 @@ namespace WelveFen.RALSAVO.Services.Interfaces
 {
     public interface ILocationService
     {
-        Task<IEnumerable<Location>> GetAsync();
         Task<IEnumerable<Location>> GetWithAvailableUnitsAsync();
     }
 }

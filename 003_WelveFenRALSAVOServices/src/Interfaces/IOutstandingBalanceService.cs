@@ -6,7 +6,6 @@ namespace WelveFen.RALSAVO.Services.Interfaces
 {
     public interface IOutstandingBalanceService
     {
-        BuyerPropertyModel SelectedProperty { get; set; }
         Task<IEnumerable<ContractPaymentDue>> GetOutstandingBalancesAsync(string contractNumber);
         Task<ContractOutstandingBalanceSummary> GetOutstandingBalanceSummaryAsync(string contractNumber);
         string GetDownloadLink(string contractNumber);

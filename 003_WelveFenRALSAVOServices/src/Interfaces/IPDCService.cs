@@ -6,7 +6,6 @@ namespace WelveFen.RALSAVO.Services.Interfaces
 {
     public interface IPDCService
     {
-        BuyerPropertyModel SelectedProperty { get; set; }
         Task<IEnumerable<ContractPDC>> GetContractPDCAsync(string contractNumber);
         Task<IEnumerable<ContractPDCSummary>> GetContractPDCSummaryAsync(string contractNumber);
         Task<IEnumerable<string>> GetCheckStatusesAsync();

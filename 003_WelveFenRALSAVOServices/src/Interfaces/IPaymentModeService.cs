@@ -1,11 +1,6 @@
-using System.Collections.Generic;
-using System.Threading.Tasks;
-using WelveFen.RALSAVO.Services.Models;
-
 namespace WelveFen.RALSAVO.Services.Interfaces
 {
     public interface IPaymentModeService
     {
-        Task<IEnumerable<PaymentMode>> GetAsync();
     }
 }

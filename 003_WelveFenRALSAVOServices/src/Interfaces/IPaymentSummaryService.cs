@@ -6,7 +6,6 @@ namespace WelveFen.RALSAVO.Services.Interfaces
 {
     public interface IPaymentSummaryService
     {
-        BuyerPropertyModel SelectedProperty { get; set; }
         Task<IEnumerable<ContractPaymentSummary>> GetPaymentSummaryAsync(string contractNumber);
         string GetDownloadLink(string contractNumber);
     }

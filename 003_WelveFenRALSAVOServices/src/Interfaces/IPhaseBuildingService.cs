@@ -6,7 +6,6 @@ namespace WelveFen.RALSAVO.Services.Interfaces
 {
     public interface IPhaseBuildingService
     {
-        Task<IEnumerable<PhaseBuilding>> GetAsync(string projectCode);
         Task<IEnumerable<PhaseBuilding>> GetWithAvailableUnitsAsync(string projectCode);
     }
 }

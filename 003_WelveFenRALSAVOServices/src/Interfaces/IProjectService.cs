@@ -6,8 +6,6 @@ namespace WelveFen.RALSAVO.Services.Interfaces
 {
     public interface IProjectService
     {
-        Task<IEnumerable<Project>> GetAsync();
-        Task<IEnumerable<Project>> GetByLocationAsync(string location);
         Task<IEnumerable<Project>> GetWithAvailableUnitsAsync();
         Task<IEnumerable<Project>> GetWithAvailableUnitsByLocationAsync(string location);
     }

@@ -10,7 +10,5 @@ namespace WelveFen.RALSAVO.Services.Interfaces
         Task<LoginResourcesModel> GetLoginResoursesAsync();
         Task<IEnumerable<BannerModel>> GetBannerAsync(string userName);
         Task LoadIconsAsync();
-        Task<IconsModel> GetBlackThemedIcon();
-        Task<IconsModel> GetBlueThemedIcon();
     }
 }

@@ -7,7 +7,6 @@ namespace WelveFen.RALSAVO.Services.Interfaces
         Task ClearStorage();
         T GetValue<T>(SecuredItem key);
         Task<T> GetValueAsync<T>(SecuredItem key);
-        bool IsExists(SecuredItem key);
         Task Remove(SecuredItem key);
         Task SetValueAsync<T>(SecuredItem key, T value);
     }

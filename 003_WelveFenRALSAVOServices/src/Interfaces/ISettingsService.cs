@@ -7,13 +7,8 @@ namespace WelveFen.RALSAVO.Services.Interfaces
     public interface ISettingsService
     {
         string BaseApiUrl { get; }
-        string Version { get; }
-        string Env { get; }
         string RalsavoWebUrl { get; }
         bool IsAppUpToDate { get; }
-        string WebBrand { get; }
-        string WebSenderSms { get; }
-        string WebSenderEmail { get; }
         Task InitializeAsync(string version);
         Task ClearStorage();
     }

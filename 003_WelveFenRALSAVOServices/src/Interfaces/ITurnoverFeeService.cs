@@ -6,7 +6,6 @@ namespace WelveFen.RALSAVO.Services.Interfaces
 {
     public interface ITurnoverFeeService
     {
-        BuyerPropertyModel SelectedProperty { get; set; }
         Task<IEnumerable<ContractTurnoverFee>> GetTurnoverFeeById(string contractNumber);
     }
 }

@@ -7,6 +7,5 @@ namespace WelveFen.RALSAVO.Services.Interfaces
     public interface IUserService
     {
         User CurrentUser { get; }
-        User ImpersonatorUser { get; }
     }
 }

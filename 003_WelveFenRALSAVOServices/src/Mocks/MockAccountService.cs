@@ -2,7 +2,6 @@ using WelveFen.RALSAVO.Services.Interfaces;
 using WelveFen.RALSAVO.Services.Models;
 using WelveFen.RALSAVO.Services.Models.Requests;
 using System;
-using System.Collections.Generic;
 using System.Threading.Tasks;
 
 namespace WelveFen.RALSAVO.Services.Mocks
@@ -121,16 +120,6 @@ namespace WelveFen.RALSAVO.Services.Mocks
         }
 
         public Task<string> ValidateOTP(string username, string OTP)
-        {
-            throw new NotImplementedException();
-        }
-
-        public Task<IEnumerable<string>> GetWebBrandAsync()
-        {
-            throw new NotImplementedException();
-        }
-
-        public Task<AccountInfo> RetrieveCurrentUser(string username)
         {
             throw new NotImplementedException();
         }

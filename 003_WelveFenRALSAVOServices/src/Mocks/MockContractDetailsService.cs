@@ -46,7 +46,5 @@ namespace WelveFen.RALSAVO.Services.Mocks
                 throw e;
             }
         }
-
-        public BuyerPropertyModel SelectedProperty { get; set; }
     }
 }

@@ -188,7 +188,5 @@ namespace WelveFen.RALSAVO.Services.Mocks
         {
             throw new System.NotImplementedException();
         }
-
-        public BuyerPropertyModel SelectedProperty { get; set; }
     }
 }

@@ -125,7 +125,5 @@ namespace WelveFen.RALSAVO.Services.Mocks
                 return items;
             });
         }
-
-        public BuyerPropertyModel SelectedProperty { get; set; }
     }
 }

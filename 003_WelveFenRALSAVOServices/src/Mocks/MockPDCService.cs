@@ -121,7 +121,5 @@ namespace WelveFen.RALSAVO.Services.Mocks
             };
             });
         }
-
-        public BuyerPropertyModel SelectedProperty { get; set; }
     }
 }

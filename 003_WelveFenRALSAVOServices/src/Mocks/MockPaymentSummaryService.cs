@@ -89,7 +89,5 @@ namespace WelveFen.RALSAVO.Services.Mocks
         {
             throw new NotImplementedException();
         }
-
-        public BuyerPropertyModel SelectedProperty { get; set; }
     }
 }

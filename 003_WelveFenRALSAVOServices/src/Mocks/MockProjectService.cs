@@ -45,11 +45,6 @@ namespace WelveFen.RALSAVO.Services.Mocks
 
         #endregion
 
-        public Task<IEnumerable<Project>> GetAsync()
-        {
-            throw new NotImplementedException();
-        }
-
         public Task<IEnumerable<Project>> GetWithAvailableUnitsAsync()
         {
             throw new NotImplementedException();

@@ -168,7 +168,5 @@ namespace WelveFen.RALSAVO.Services.Mocks
                 },
             });
         }
-
-        public BuyerPropertyModel SelectedProperty { get; set; }
     }
 }

@@ -13,7 +13,6 @@ namespace Prism.Ioc
     {
         void Register(Type from, Type to);
         void RegisterSingleton(Type from, Type to);
-        void RegisterInstance(Type type, object instance);
         /// <summary>Makes the page reachable by navigation under the given key.</summary>
         void RegisterForNavigation(Type viewType, Type viewModelType, string name);
     }
@@ -31,9 +30,6 @@ namespace Prism.Ioc
 
         public static void RegisterSingleton<TFrom, TTo>(this IContainerRegistry registry) where TTo : TFrom =>
             registry.RegisterSingleton(typeof(TFrom), typeof(TTo));
-
-        public static void RegisterInstance<T>(this IContainerRegistry registry, T instance) =>
-            registry.RegisterInstance(typeof(T), instance);
 
         /// <summary>The key is the view's class name; the view model comes from the naming convention.</summary>
         public static void RegisterForNavigation<TView>(this IContainerRegistry registry) where TView : Page =>

@@ -1,5 +1,4 @@
-// Stand-in for Prism's page helpers (Prism.Common; package not served here). GetCurrentPage is also
-// the hook the phone stand-in uses to find the page a person sees.
+// Stand-in for Prism's page helpers (Prism.Common; package not served here).
 using System.Linq;
 using Xamarin.Forms;
 
