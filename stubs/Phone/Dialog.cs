@@ -27,13 +27,7 @@ namespace Phone
         /// <summary>The button the phone presses: the cancel button, else the accept button.</summary>
         public string DismissButton => _alert.Cancel ?? _alert.Accept;
 
-        public void Dismiss() => Answer(DismissButton);
-
-        /// <summary>Presses the button with this text.</summary>
-        public void Answer(string button)
-        {
-            _alert.SetResult(button != null && button == _alert.Accept);
-        }
+        public void Dismiss() => _alert.SetResult(DismissButton != null && DismissButton == _alert.Accept);
 
         public override string ToString()
         {

@@ -380,12 +380,8 @@ namespace Phone
         /// <summary>Through the app's navigation service (Prism), which works from the page on top.</summary>
         string Navigate(Func<INavigationService, Task<INavigationResult>> navigate)
         {
-            if (App is PrismApplicationBase prismApp)
-            {
-                _navigation = navigate(prismApp.Container.Resolve<INavigationService>());
-                return null;
-            }
-            return "this app has no navigation service";
+            _navigation = navigate(((PrismApplicationBase)App).Container.Resolve<INavigationService>());
+            return null;
         }
 
         /// <summary>Prints a line: kept for the command's result, and written to the console at once when echoing.</summary>

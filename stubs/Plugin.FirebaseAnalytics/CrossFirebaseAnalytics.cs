@@ -12,8 +12,7 @@ namespace Plugin.FirebaseAnalytics
 
         internal static void Record(string method, params string[] arguments)
         {
-            var call = new AnalyticsCall(method, arguments);
-            Console.WriteLine("[analytics] " + call);
+            Console.WriteLine("[analytics] " + method + "(" + string.Join(", ", arguments) + ")");
         }
     }
 
@@ -39,22 +38,6 @@ namespace Plugin.FirebaseAnalytics
         public string Key { get; }
 
         public string Value { get; }
-    }
-
-    /// <summary>One recorded call: the method name and its arguments as text (an event's parameters as key=value).</summary>
-    public class AnalyticsCall
-    {
-        public AnalyticsCall(string method, IReadOnlyList<string> arguments)
-        {
-            Method = method;
-            Arguments = arguments;
-        }
-
-        public string Method { get; }
-
-        public IReadOnlyList<string> Arguments { get; }
-
-        public override string ToString() => Method + "(" + string.Join(", ", Arguments) + ")";
     }
 
     internal class RecordingAnalytics : IFirebaseAnalytics
