@@ -293,7 +293,9 @@ namespace WelveFen.RALSAVO.Tests
             var phone = await Person.StartAppAsync();
             await SignInAsBuyerThroughAdminAsync(phone, "dela");
 
-            await phone.RunAsync($"tap {phone.Screen.Items.First(i => i.Kind == "tap").Number}");
+            string signedOut = await phone.RunAsync($"tap {phone.Screen.Items.First(i => i.Kind == "tap").Number}");
+            signedOut += await phone.RunAsync("wait 2");
+            Assert.DoesNotContain("the app threw", signedOut);
             Assert.Equal("LoginPage", phone.PageName());
             Assert.Null(Container(phone).Resolve<IUserService>().CurrentUser);
 

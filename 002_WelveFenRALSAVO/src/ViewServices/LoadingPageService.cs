@@ -6,10 +6,13 @@ namespace WelveFen.RALSAVO.ViewServices
 {
     /// <summary>
     /// Puts LoadingPage on top as a modal page and takes it off again. It goes through Xamarin.Forms
-    /// directly, not the navigation service, so the page underneath is not told it was left.
+    /// directly, not the navigation service, so the page underneath is not told it was left. The page is
+    /// made once, the first time it shows, and that same page is pushed each later time.
     /// </summary>
     public class LoadingPageService : ILoadingPageService
     {
+        private LoadingPage _loadingPage;
+
         private static bool IsShown => Application.Current?.MainPage?.Navigation.ModalStack.LastOrDefault() is LoadingPage;
 
         public void ShowLoadingPage()
@@ -17,7 +20,7 @@ namespace WelveFen.RALSAVO.ViewServices
             Device.BeginInvokeOnMainThread(async () =>
             {
                 if (Application.Current?.MainPage != null && !IsShown)
-                    await Application.Current.MainPage.Navigation.PushModalAsync(new LoadingPage(), false);
+                    await Application.Current.MainPage.Navigation.PushModalAsync(_loadingPage ??= new LoadingPage(), false);
             });
         }
 
