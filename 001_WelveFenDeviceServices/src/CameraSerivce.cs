@@ -24,10 +24,9 @@ namespace WelveFen.DeviceServices
         }
 
         /// <summary>
-        /// This reports the same flag as IsTakePhotoSupported, so a device that can record video
-        /// but not take photos reads as having no camera.
+        /// Whether the device has a camera at all, whatever it can capture.
         /// </summary>
-        public bool IsCameraAvailable => CrossMedia.Current.IsTakePhotoSupported;
+        public bool IsCameraAvailable => CrossMedia.Current.IsCameraAvailable;
 
         public bool IsTakePhotoSupported => CrossMedia.Current.IsTakePhotoSupported;
 
@@ -57,8 +56,7 @@ namespace WelveFen.DeviceServices
 
         public async Task<MediaFile> TakeVideoAsync(StoreVideoOptions options, CancellationToken token = default(CancellationToken))
         {
-            // Because IsCameraAvailable is the photo flag, video capture also needs photo support
-            // to get past this check.
+            // Video capture needs a camera and video support, not photo support.
             if (!IsCameraAvailable || !IsTakeVideoSupported)
                 throw new CameraException("No camera available.");
 

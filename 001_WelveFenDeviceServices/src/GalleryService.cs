@@ -73,10 +73,9 @@ namespace WelveFen.DeviceServices
 
         public async Task<MediaFile> PickVideoAsync(CancellationToken token = default(CancellationToken))
         {
-            // This checks photo-pick support rather than IsPickVideoSupported, and a failure
-            // throws the photo permission message.
-            if (!IsPickPhotoSupported)
-                throw new PermissionException("Permission not granted to photos.");
+            // An unsupported video picker is reported as a PermissionException, as for photos.
+            if (!IsPickVideoSupported)
+                throw new PermissionException("Permission not granted to videos.");
             
             // No options are passed here, so the plugin's defaults apply.
             var media = await CrossMedia.Current.PickVideoAsync(token);

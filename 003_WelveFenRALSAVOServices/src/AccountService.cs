@@ -71,9 +71,9 @@ namespace WelveFen.RALSAVO.Services
                 }
                 else
                 {
-                    // Message comes from the deserialized body, so a non-JSON or empty error body
-                    // makes result null and this line throws a NullReferenceException instead.
-                    throw new ApplicationException(result.Message);
+                    // Message comes from the deserialized body; an empty error body leaves result
+                    // null, and the status's reason phrase is used instead.
+                    throw new ApplicationException(result?.Message ?? _apiResult.ReasonPhrase);
                 }
             }
         }
@@ -94,7 +94,7 @@ namespace WelveFen.RALSAVO.Services
             ApiClient.AuthToken = token;
             await _secureSettingService.SetValueAsync(SecuredItem.AccessToken, token); // Save the retrieved token.
 
-            var apiUrl = string.Format("/api/v1/Account/?username={0}", userName);
+            var apiUrl = string.Format("/api/v1/Account/?username={0}", Uri.EscapeDataString(userName));
             var url = UrlHelper.Combine(Settings.BaseApiUrl, apiUrl);
 
             var response = await ApiClient.GetAsync(url);
@@ -190,10 +190,9 @@ namespace WelveFen.RALSAVO.Services
 
                         if (_loginResult.StatusCode == System.Net.HttpStatusCode.OK)
                         {
-                            // The success check is a plain text search: any occurrence of "false"
-                            // anywhere in the body, including inside a message or a user field, is
-                            // treated as a failed login even with status 200.
-                            if (resultContent.Contains(@"false"))
+                            // The success check reads the envelope's succeeded flag, so a false value
+                            // in any other field of the body does not fail the login.
+                            if (!result.Succeeded)
                             {
                                 return new SignInResult
                                 {
@@ -274,12 +273,11 @@ namespace WelveFen.RALSAVO.Services
 
                         var readTask = result.Content.ReadAsStringAsync();
                         var webSettingsResult = JsonConvert.DeserializeObject<Models.Responses.WebSettingsResponse>(await readTask, settings);
-                        // FirstOrDefault yields null when no "EnableOTPMobile" entry exists;
-                        // reading .Value then throws and the catch below makes the whole method
-                        // return null, which callers treat as a brand lookup failure.
+                        // FirstOrDefault yields null when no "EnableOTPMobile" entry exists; the
+                        // stored OTP status is then null, which sign-in reads as no OTP step.
                         var OTPDate = webSettingsResult.Datas.Where(x => x.Type == "EnableOTPMobile").FirstOrDefault();
 
-                        var OTPStatus = OTPDate.Value;
+                        var OTPStatus = OTPDate?.Value;
 
                         // The brand query is lazy: it is evaluated when the caller enumerates or
                         // serializes it, after this method has returned, and keeps every matching
@@ -315,7 +313,7 @@ namespace WelveFen.RALSAVO.Services
                 using (HttpClient client = new HttpClient())
                 {
                     var token = _secureSettingService.GetValue<string>(SecuredItem.AccessToken);
-                    var apiUrl = string.Format("/api/v1/Account/?username={0}", username);
+                    var apiUrl = string.Format("/api/v1/Account/?username={0}", Uri.EscapeDataString(username));
                     var url = UrlHelper.Combine(Settings.BaseApiUrl, apiUrl);
 
                     client.BaseAddress = new Uri(url);

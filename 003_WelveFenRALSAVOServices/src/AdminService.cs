@@ -38,9 +38,9 @@ namespace WelveFen.RALSAVO.Services
         /// </summary>
         public async Task<IEnumerable<AccountInfo>> GetCustomersInfoByPageAsync(int pageNumber, int pageSize, string search, string username)
         {
-            // search and username go into the query string exactly as passed. An empty search
+            // search and username are escaped into the query string. An empty or null search
             // still sends SearchField= with no value.
-            var requestUrl = $"/api/v1/Customers?PageNumber={pageNumber}&PageSize={pageSize}&SearchField={search}&Username={username}";
+            var requestUrl = $"/api/v1/Customers?PageNumber={pageNumber}&PageSize={pageSize}&SearchField={Uri.EscapeDataString(search ?? "")}&Username={Uri.EscapeDataString(username)}";
             var url = UrlHelper.Combine(Settings.BaseApiUrl, requestUrl);
             var response = await ApiClient.GetAsync(url);
 

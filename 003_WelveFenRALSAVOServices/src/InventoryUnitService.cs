@@ -46,14 +46,14 @@ namespace WelveFen.RALSAVO.Services
         }
 
         /// <summary>
-        /// offset and pageLength pass straight to the server. searchKey is inserted without
-        /// encoding, so characters such as &amp; or # change the query.
+        /// offset and pageLength pass straight to the server. searchKey is escaped, so characters
+        /// such as &amp; or # reach the server as part of the key.
         /// </summary>
         public async Task<IEnumerable<InventoryUnit>> GetAvailableUnitsWithSearchKey(string searchKey, int offset, int pageLength)
         {
             return await RunExHandledOperationAsync(async () =>
             {
-                var searchInventoryUnitRequest = $"/api/InventoryUnit/search/available?offset={offset}&pageLength={pageLength}&searchKey={searchKey}";
+                var searchInventoryUnitRequest = $"/api/InventoryUnit/search/available?offset={offset}&pageLength={pageLength}&searchKey={Uri.EscapeDataString(searchKey ?? "")}";
 
                 var url = UrlHelper.Combine(Settings.BaseApiUrl, searchInventoryUnitRequest);
                 var response = await ApiClient.GetAsync(url);

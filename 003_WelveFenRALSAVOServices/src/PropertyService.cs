@@ -34,7 +34,7 @@ namespace WelveFen.RALSAVO.Services
             {
                 // Only page 1 is requested, so a buyer with more than 220 properties gets the
                 // first 220.
-                string query = $"/api/v1/Property?PageNumber={ 1 }&PageSize={ 220 }&Username={userName}";
+                string query = $"/api/v1/Property?PageNumber={ 1 }&PageSize={ 220 }&Username={Uri.EscapeDataString(userName)}";
                 var url = UrlHelper.Combine(Settings.BaseApiUrl, query);
 
                 var result = await ApiClient.GetAsync(url);
@@ -44,13 +44,15 @@ namespace WelveFen.RALSAVO.Services
                     string webKey = AppSettingsManager.Settings["WebSettings:Key"];
                     foreach (var property in properties)
                     {
-                        // Splits at every '=', so index 1 is the text between the first and second
-                        // '='; anything after a second '=' is dropped, and a URL with no '='
-                        // throws.
-                        var strArr = property.ImageUrl.Split('=');
+                        // Splits at the first '=' only, so later '=' stay in index 1; a URL with no
+                        // '=' (or none at all) is left as it is.
+                        var strArr = property.ImageUrl?.Split(new[] { '=' }, 2);
                         // Example: "a?f=x.png" with key "K" becomes "a?f=K/x.png".
-                        var imgUrl = strArr[0] + "=" + webKey + "/" + strArr[1];
-                        property.ImageUrl = imgUrl;
+                        if (strArr?.Length == 2)
+                        {
+                            var imgUrl = strArr[0] + "=" + webKey + "/" + strArr[1];
+                            property.ImageUrl = imgUrl;
+                        }
                     }
                     // The lazy Select runs when the caller enumerates the result, after the try
                     // block has exited.

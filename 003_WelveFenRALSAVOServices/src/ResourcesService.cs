@@ -72,7 +72,7 @@ namespace WelveFen.RALSAVO.Services
                 using (var httpClient = new HttpClient())
                 {
                     var accessToken = this._secureSettingService.GetValue<string>(SecuredItem.AccessToken);
-                    string query = $"/api/v1/Resources/banner?PageNumber={1}&PageSize={ 220 }&Username={ userName}";
+                    string query = $"/api/v1/Resources/banner?PageNumber={1}&PageSize={ 220 }&Username={ Uri.EscapeDataString(userName) }";
                     string url = UrlHelper.Combine(Settings.BaseApiUrl, query);
 
                     httpClient.BaseAddress = new Uri(url);

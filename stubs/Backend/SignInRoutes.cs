@@ -160,7 +160,7 @@ namespace RalsavoBackend
                     account.NumOfLogs++;
                     account.LastLogDate = DateTime.Now;
                 }
-                // No boolean in this body: the app treats any "false" in it as a failed login.
+                // The app reads the envelope's succeeded flag.
                 return Api.Ok(new { username = account.Username, customerNumber = account.CustomerNumber, customerName = account.CustomerName },
                     "Login successful.");
             });

@@ -34,6 +34,8 @@ namespace Plugin.Media
         private static readonly string[] PhotoExtensions = { ".png", ".jpg", ".jpeg", ".gif", ".bmp", ".webp", ".heic" };
         private static readonly string[] VideoExtensions = { ".mp4", ".mov", ".m4v", ".3gp", ".avi", ".mkv", ".webm" };
 
+        public bool IsCameraAvailable => CrossMedia.HasCamera;
+
         public bool IsTakePhotoSupported => CrossMedia.HasCamera;
 
         public bool IsTakeVideoSupported => CrossMedia.HasCamera;

@@ -71,9 +71,8 @@ namespace WelveFen.RALSAVO.Services.Mocks
         }
 
         /// <summary>
-        /// The contractNumber argument is ignored, and these counts are not derived from
-        /// GetContractPDCAsync. Its list gives Cancelled 1, Cleared 9, Remaining 6 and Returned 1,
-        /// while this summary gives Cleared 5 and two separate "Remaining" rows of 1 each.
+        /// The contractNumber argument is ignored; the counts match the groups of the
+        /// GetContractPDCAsync list: Cancelled 1, Cleared 9, Remaining 7 and Returned 1.
         /// </summary>
         public async Task<IEnumerable<ContractPDCSummary>> GetContractPDCSummaryAsync(string contractNumber)
         {
@@ -83,9 +82,8 @@ namespace WelveFen.RALSAVO.Services.Mocks
                 return new List<ContractPDCSummary>
                 {
                     new ContractPDCSummary {ContractNumber = "0001", CheckStatusGroup = "Cancelled", CheckCount = 1 },
-                    new ContractPDCSummary {ContractNumber = "0001", CheckStatusGroup = "Cleared", CheckCount = 5 },
-                    new ContractPDCSummary {ContractNumber = "0001", CheckStatusGroup = "Remaining", CheckCount = 1 },
-                    new ContractPDCSummary {ContractNumber = "0001", CheckStatusGroup = "Remaining", CheckCount = 1 },
+                    new ContractPDCSummary {ContractNumber = "0001", CheckStatusGroup = "Cleared", CheckCount = 9 },
+                    new ContractPDCSummary {ContractNumber = "0001", CheckStatusGroup = "Remaining", CheckCount = 7 },
                     new ContractPDCSummary {ContractNumber = "0001", CheckStatusGroup = "Returned", CheckCount = 1 }
                 };
             });

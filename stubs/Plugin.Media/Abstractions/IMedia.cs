@@ -9,6 +9,8 @@ namespace Plugin.Media.Abstractions
     {
         Task<bool> Initialize();
 
+        bool IsCameraAvailable { get; }
+
         bool IsTakePhotoSupported { get; }
 
         bool IsTakeVideoSupported { get; }
