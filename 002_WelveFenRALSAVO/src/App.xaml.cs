@@ -53,12 +53,22 @@ namespace WelveFen.RALSAVO
         {
 
             // Runs on the main thread because ApplyTheme writes to Application resources and the
-            // failure alert is shown from here. Any exception thrown inside this lambda is not
-            // caught here, so it never reaches the alert.
+            // failure alert is shown from here. A failure thrown while the settings or the theme
+            // load (for example with no network) counts as not initialized, so it reaches the alert.
             Device.BeginInvokeOnMainThread(async () =>
             {
+                bool initialized;
+                try
+                {
+                    initialized = await InitializedSettingsAsync();
+                }
+                catch (Exception)
+                {
+                    initialized = false;
+                }
+
                 // Handle when your app starts
-                if (await InitializedSettingsAsync() == false)
+                if (initialized == false)
                 {
                     await _dialogService.DisplayAlertAsync("Error Occured", "Something went wrong", "Ok");
                 }
@@ -84,8 +94,11 @@ namespace WelveFen.RALSAVO
             var Theme = new BrandTheme();
             // The theme is read back from secure settings rather than taken from the
             // GetThemedColor call above. That call must finish first for the stored value to be
-            // current. If nothing is stored, d is null and the next line throws outside any catch.
+            // current. If nothing is stored (the theme request failed), no theme is applied and
+            // start-up reports the failure.
             var d = await _secureSettingService.GetValueAsync<ThemeResponse>(SecuredItem.AppTheme);
+            if (d == null)
+                return false;
             Theme.NavBarBgColor = d.NavBarBackgroundColor; Theme.NavBarTxtColor = d.NavBarTxtColor; Theme.NavMenuBottomBgColor = d.NavMenuBottomBgColor; Theme.PrimaryBtnTxtColor = d.ButtonTextColor;
             Theme.PrimaryBtnBGColor = d.ButtonBgColor; Theme.SecondaryBtnTxtColor = d.SecondBtnTextColor; Theme.SecondaryBtnBGColor = d.SecondBgColor; Theme.CopyrightMessage = d.MobileTitle;
             Theme.TitleLabelColor = d.TitleLabelColor; Theme.BaseLabelTextColor = d.LabelColor; Theme.BaseTextColor = d.TextColor; Theme.GradientStart = d.GradientStart; Theme.GradientEnd = d.GradientEnd;

@@ -4,6 +4,7 @@ using Phone;
 using Prism.DryIoc;
 using Prism.Ioc;
 using WelveFen.RALSAVO.Services.Interfaces;
+using WelveFen.RALSAVO.ViewModels;
 using Xamarin.Forms;
 using Xunit;
 
@@ -94,6 +95,29 @@ namespace WelveFen.RALSAVO.Tests
         }
 
         [Fact]
+        public async Task StartUpFailuresShowAnAlertAndLeaveTheLoginPageUsable()
+        {
+            // No web settings for the key: the theme request fails and no theme is stored.
+            await AppFixture.WithSettingAsync("WebSettings:Key", "no-such-key", async () =>
+            {
+                var phone = await Person.StartAppAsync();
+                Assert.Contains("alert: Error Occured / Something went wrong", phone.StartText);
+                Assert.DoesNotContain("the app threw", phone.StartText);
+            });
+
+            var started = await Person.StartAppAsync();
+            await AppFixture.WithSettingAsync("MobileVersionAPI:BaseUrl", $"http://127.0.0.1:{AppFixture.FreePort()}/", async () =>
+            {
+                var offline = await Person.StartAppAsync();
+                Assert.Contains("alert: Error Occured / Something went wrong", offline.StartText);
+                Assert.DoesNotContain("threw HttpRequestException", offline.StartText);
+
+                Assert.Contains("alert: Service Desk Online / Something went wrong.", await started.SettledAsync("go LoginPage"));
+                Assert.Equal("LoginPage", started.PageName());
+            });
+        }
+
+        [Fact]
         public async Task AnOutOfDateAppShowsTheAlertOpensTheStoreAndEnds()
         {
             string dataFile = Path.Combine(_fixture.DataDirectory, "old-version-data.json");
@@ -128,6 +152,23 @@ namespace WelveFen.RALSAVO.Tests
             {
                 backend.Kill(true);
             }
+        }
+
+        [Fact]
+        public async Task SignInFailuresShowAnAlertAndLeaveTheLoginPageUsable()
+        {
+            var phone = await Person.StartAppAsync();
+            // A buyer with no mobile number: no one-time code can be sent.
+            Assert.Contains("alert: Service Desk Online / Something went wrong.", await phone.SignInAsync("tomas.pinpin", "Welcome#1"));
+            Assert.Equal("LoginPage", phone.PageName());
+
+            await AppFixture.WithSettingAsync("Authorization:DiscoveryDocument", $"http://127.0.0.1:{AppFixture.FreePort()}/identity", async () =>
+            {
+                string shown = await phone.SignInAsync("admin.user", "Admin#123", admin: true);
+                Assert.Contains("alert: Login / Internal error occurred", shown);
+                Assert.DoesNotContain("the app threw", shown);
+                Assert.Equal("LoginPage", phone.PageName());
+            });
         }
 
         [Fact]
@@ -359,6 +400,7 @@ namespace WelveFen.RALSAVO.Tests
 
             await phone.RunAsync($"type {entries[3]} 0917-555-01");
             Assert.Contains("Please input correct contact number", await phone.TapAsync("button", "Save"));
+            Assert.False(((BaseViewModel)phone.Screen.Page.BindingContext).IsBusy);
             await phone.RunAsync($"type {entries[3]} +639170000011");
             await phone.TapAsync("tap", "[Select]");
             await phone.PickAsync("first pet");
@@ -368,6 +410,14 @@ namespace WelveFen.RALSAVO.Tests
             await phone.PickAsync("favorite food");
             Assert.Contains("Please input security answer 2", await phone.TapAsync("button", "Save"));
             Assert.Equal("SecurityPage", phone.PageName());
+
+            // The questions could not be loaded: the selector opens with none.
+            AppFixture.CutOffTheServer();
+            Assert.Contains("alert: Security Page / ", await phone.SettledAsync("go SecurityPage"));
+            string select = await phone.TapAsync("tap", "[Select]");
+            Assert.DoesNotContain("the app threw", select);
+            Assert.Equal("DrawerSelectorPage", phone.PageName());
+            Assert.DoesNotContain(phone.Screen.Items, i => i.Kind == "item");
         }
     }
 }

@@ -1,7 +1,10 @@
 using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
+using Akavache;
+using Microsoft.Extensions.Configuration;
 using Phone;
+using WelveFen.RALSAVO.Services.Settings;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -71,6 +74,27 @@ namespace WelveFen.RALSAVO.Tests
             if (!ready.Task.Wait(TimeSpan.FromSeconds(60)))
                 throw new InvalidOperationException("The backend stand-in did not start.");
             return process;
+        }
+
+        /// <summary>Points the app's main API address at a closed loopback port, as when the server cannot be reached.</summary>
+        public static void CutOffTheServer() => BlobCache.InMemory.InsertObject("__baseUrl", $"http://127.0.0.1:{FreePort()}/");
+
+        /// <summary>Runs the steps with an app setting (Section:Key) changed through its RALSAVO_ variable, then puts it back.</summary>
+        public static async Task WithSettingAsync(string key, string value, Func<Task> steps)
+        {
+            string name = "RALSAVO_" + key.Replace(":", "__");
+            string old = Environment.GetEnvironmentVariable(name);
+            Environment.SetEnvironmentVariable(name, value);
+            ((IConfigurationRoot)AppSettingsManager.Settings).Reload();
+            try
+            {
+                await steps();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(name, old);
+                ((IConfigurationRoot)AppSettingsManager.Settings).Reload();
+            }
         }
 
         public static int FreePort()

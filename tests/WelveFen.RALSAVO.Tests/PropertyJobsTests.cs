@@ -263,6 +263,23 @@ namespace WelveFen.RALSAVO.Tests
         }
 
         [Fact]
+        public async Task PropertyPagesSayWhyTheyAreEmptyWhenTheServerCannotBeReached()
+        {
+            var phone = await PropertiesAsync();
+            await phone.PickAsync(Sunrise);
+            AppFixture.CutOffTheServer();
+
+            foreach (var (tile, title) in new[] { ("Amount to Update", "Amount to Update"), ("Turnover Status", "Contract and Turnover Fee") })
+            {
+                Assert.Contains($"alert: {title} / ", await phone.TapAsync("tap", tile));
+                await phone.SettledAsync("back");
+            }
+            await phone.SettledAsync("back");
+            await phone.SettledAsync("back");
+            Assert.Contains("alert: My Properties / ", await phone.TapAsync("tap", "My Properties"));
+        }
+
+        [Fact]
         public async Task AClosedAccountShowsTheContactPanelInsteadOfItsRowsAndHasNoTurnoverTile()
         {
             var phone = await PropertiesAsync();

@@ -39,6 +39,9 @@ namespace WelveFen.RALSAVO.Tests
 
             await phone.TypeAsync("Search", "CITY");
             Assert.Equal(new[] { "In what city were you born?" }, Rows(phone));
+            // A number is also looked for in the text of the items (the question's id here).
+            Assert.DoesNotContain("the app threw", await phone.TypeAsync("Search", "3"));
+            Assert.Equal(new[] { "In what city were you born?" }, Rows(phone));
             await phone.TypeAsync("Search", "");
             Assert.Equal(2, Rows(phone).Count());
             await phone.TypeAsync("Search", "pet");

@@ -22,13 +22,13 @@ namespace WelveFen.RALSAVO.CustomControl
         {
             set;
             get;
-        }
+        } = 10;
 
         public Color BorderColor
         {
             set;
             get;
-        }
+        } = Color.DarkGray;
 
         /// <summary>
         /// Runs when the bindable value changes and copies it onto the instance. Convert.ToInt32
@@ -72,7 +72,7 @@ namespace WelveFen.RALSAVO.CustomControl
         {
             set;
             get;
-        }
+        } = 3;
 
         private static void BorderThicknessPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {

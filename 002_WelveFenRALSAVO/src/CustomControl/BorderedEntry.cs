@@ -21,13 +21,13 @@ namespace WelveFen.RALSAVO.CustomControl
         {
             set;
             get;
-        }
+        } = 10;
 
         public Color BorderColor
         {
             set;
             get;
-        }
+        } = Color.DarkGray;
 
         /// <summary>
         /// Convert.ToInt32 rounds fractional values to the nearest even integer, so 2.5 becomes 2.
@@ -71,7 +71,7 @@ namespace WelveFen.RALSAVO.CustomControl
         {
             set;
             get;
-        }
+        } = 3;
 
         private static void BorderThicknessPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {

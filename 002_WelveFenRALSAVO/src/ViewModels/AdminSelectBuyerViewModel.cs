@@ -4,6 +4,7 @@ using WelveFen.RALSAVO.Services;
 using WelveFen.RALSAVO.Services.Models.Requests;
 using WelveFen.RALSAVO.Services.Interfaces;
 using Prism.Navigation;
+using Prism.Services;
 using Xamarin.Forms;
 using WelveFen.RALSAVO.ViewServices;
 using System.Threading.Tasks;
@@ -19,6 +20,7 @@ namespace WelveFen.RALSAVO.ViewModels
         private readonly IAdminService _adminService;
         private readonly ISecureSettingService _secureSettingService;
         private readonly IUserService _userService;
+        private readonly IPageDialogService _dialogService;
         /// <summary>
         /// Page numbers start at 1; this always holds the next page to fetch, not the last one
         /// fetched.
@@ -27,13 +29,14 @@ namespace WelveFen.RALSAVO.ViewModels
         private int _pagesize = 10;
 
         public AdminSelectBuyerViewModel(INavigationService navigationService, IUserService userService, IResourcesService assetService, IAccountService accountService, ILoadingPageService loadingPageService, 
-            ISecureSettingService secureSettingService, IAdminService adminService)
+            ISecureSettingService secureSettingService, IAdminService adminService, IPageDialogService dialogService)
             : base(navigationService, loadingPageService, accountService, assetService)
         {
             Title = "Select Buyer";
             _adminService = adminService;
             _userService = userService;
             _secureSettingService = secureSettingService;
+            _dialogService = dialogService;
             Users = new ObservableCollection<AccountInfo>();
             ExecuteLoadPropertyCommand();
 
@@ -60,7 +63,7 @@ namespace WelveFen.RALSAVO.ViewModels
             get { return searchQuery; }
             set
             {
-                SetProperty(ref searchQuery, value, OnSelectedItemChangedAsync);
+                SetProperty(ref searchQuery, value);
             }
         }
         #endregion
@@ -102,8 +105,8 @@ namespace WelveFen.RALSAVO.ViewModels
         }
 
         /// <summary>
-        /// Async void, so callers cannot await it. Any exception from loading is caught here, and
-        /// the busy flag is always cleared.
+        /// Async void, so callers cannot await it. Any exception from loading is caught and shown
+        /// here, and the busy flag is always cleared.
         /// </summary>
         private async void ExecuteLoadPropertyCommand()
         {
@@ -118,6 +121,7 @@ namespace WelveFen.RALSAVO.ViewModels
             catch (Exception ex)
             {
                 IsBusy = false;
+                await _dialogService.DisplayAlertAsync(Title, ex.Message, "Ok");
             }
             finally
             {

@@ -235,7 +235,14 @@ namespace WelveFen.RALSAVO.ViewModels
         /// </summary>
         private async Task ExecLogoutCommandAsync()
         {
-            await _accountService.SignoutAsync();
+            try
+            {
+                await _accountService.SignoutAsync();
+            }
+            catch (Exception)
+            {
+                return;
+            }
             await NavigationService.NavigateAsync("/NavigationPage/LoginPage");
         }
 

@@ -4,6 +4,7 @@ using WelveFen.RALSAVO.Services.Models;
 using WelveFen.RALSAVO.ViewServices;
 using Prism.Commands;
 using Prism.Navigation;
+using Prism.Services;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -22,6 +23,7 @@ namespace WelveFen.RALSAVO.ViewModels
         private IUserService _userService;
         private readonly IResourcesService _assetService;
         private readonly ISecureSettingService _secureSettingService;
+        private readonly IPageDialogService _dialogService;
 
         Dictionary<string, string> AccountStatusesColor;
 
@@ -63,7 +65,8 @@ namespace WelveFen.RALSAVO.ViewModels
                                                  IPropertyService propertyService,
                                                  ISecureSettingService secureSettingService,
                                                  IUserService userService,
-                                    IResourcesService assetService, IAccountService accountService, ILoadingPageService loadingPageService)
+                                    IResourcesService assetService, IAccountService accountService, ILoadingPageService loadingPageService,
+                                    IPageDialogService dialogService)
                                     : base(navigationService, loadingPageService, accountService, assetService)
         {
 
@@ -73,6 +76,7 @@ namespace WelveFen.RALSAVO.ViewModels
             _userService = userService;
             _assetService = assetService;
             _secureSettingService = secureSettingService;
+            _dialogService = dialogService;
 
             BuyerProperties = new ObservableCollection<BuyerPropertyModel>();
             AccountStatusesColor = new Dictionary<string, string>();
@@ -91,8 +95,8 @@ namespace WelveFen.RALSAVO.ViewModels
         }
 
         /// <summary>
-        /// Fire-and-forget loader: any failure is swallowed and leaves an empty list, with IsBusy
-        /// always reset in finally.
+        /// Fire-and-forget loader: a failure leaves an empty list and is shown in an alert, with
+        /// IsBusy always reset.
         /// </summary>
         private async void ExecuteLoadPropertyCommand()
         {
@@ -112,6 +116,8 @@ namespace WelveFen.RALSAVO.ViewModels
             }
             catch (Exception ex)
             {
+                IsBusy = false;
+                await _dialogService.DisplayAlertAsync(Title, ex.Message, "Ok");
             }
             finally
             {

@@ -4,6 +4,7 @@ using WelveFen.RALSAVO.Services.Models;
 using WelveFen.RALSAVO.ViewServices;
 using Prism.Commands;
 using Prism.Navigation;
+using Prism.Services;
 using System;
 using Xamarin.Forms;
 
@@ -19,6 +20,7 @@ namespace WelveFen.RALSAVO.ViewModels
         private IUserService _userService;
         private IPropertyService _propertyService;
         private readonly ISecureSettingService _secureSettingService;
+        private readonly IPageDialogService _dialogService;
 
 
         private BuyerPropertyModel _property;
@@ -48,9 +50,10 @@ namespace WelveFen.RALSAVO.ViewModels
             set { SetProperty(ref _loanDueDay, value); }
         }
 
-        public ContractDetailsPageViewModel(INavigationService navigationService, IContractDetailsService contractInfoService, IPropertyService propertyService, IResourcesService assetService, IUserService userService, ISecureSettingService secureSettingService, IAccountService accountService, ILoadingPageService loadingPageService) : base(navigationService, loadingPageService, accountService, assetService)
+        public ContractDetailsPageViewModel(INavigationService navigationService, IContractDetailsService contractInfoService, IPropertyService propertyService, IResourcesService assetService, IUserService userService, ISecureSettingService secureSettingService, IAccountService accountService, ILoadingPageService loadingPageService, IPageDialogService dialogService) : base(navigationService, loadingPageService, accountService, assetService)
         {
             this.Title = "Contract and Financing Details";
+            _dialogService = dialogService;
             _contractInfoService = contractInfoService;
             _userService = userService;
             _propertyService = propertyService;
@@ -77,8 +80,8 @@ namespace WelveFen.RALSAVO.ViewModels
 
                 ContractInfo = await _contractInfoService.GetContractInfos(Property.ContractNumber);
 
-                // Each date is read with .Value; a null date throws, and the catch leaves whatever
-                // schedule text was already set.
+                // Each date is read with .Value; a null date throws, and the catch shows the error
+                // and leaves whatever schedule text was already set.
                 var loanstart = ContractInfo.LoanStartDate.Value.ToString("MMMM dd, yyyy");
                 var loanend = ContractInfo.LoanEndDate.Value.ToString("MMMM dd, yyyy");
                 // Example: due date on the 2nd, loan from March 2 to June 2 gives "Every 2nd of
@@ -95,6 +98,7 @@ namespace WelveFen.RALSAVO.ViewModels
             catch (Exception ex)
             {
                 this.IsBusy = false;
+                await _dialogService.DisplayAlertAsync(this.Title, ex.Message, "Ok");
             }
 
         }

@@ -4,6 +4,7 @@ using WelveFen.RALSAVO.Services.Models;
 using WelveFen.RALSAVO.ViewServices;
 using Prism.Commands;
 using Prism.Navigation;
+using Prism.Services;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -24,6 +25,7 @@ namespace WelveFen.RALSAVO.ViewModels
         private IPropertyService _propertyService;
         private IFLIContactInfoService _lanveNoContactInfoService;
         private readonly ISecureSettingService _secureSettingService;
+        private readonly IPageDialogService _dialogService;
         #endregion
 
         #region Private Models
@@ -76,14 +78,15 @@ namespace WelveFen.RALSAVO.ViewModels
         #endregion
 
 
-        public DocumentCompliancePageViewModel(INavigationService navigationService, IFLIContactInfoService lanveNoContactInfoService, IPropertyService propertyService, IDocumentComplianceService documentComplianceService, IResourcesService assetService, IUserService userService, ISecureSettingService secureSettingService, IAccountService accountService, ILoadingPageService loadingPageService) : base(navigationService, loadingPageService, accountService, assetService)
+        public DocumentCompliancePageViewModel(INavigationService navigationService, IFLIContactInfoService lanveNoContactInfoService, IPropertyService propertyService, IDocumentComplianceService documentComplianceService, IResourcesService assetService, IUserService userService, ISecureSettingService secureSettingService, IAccountService accountService, ILoadingPageService loadingPageService, IPageDialogService dialogService) : base(navigationService, loadingPageService, accountService, assetService)
         {
             this.Title = "Document and Compliance";
+            this._dialogService = dialogService;
             this._userService = userService;
             this._propertyService = propertyService;
             this._documentComplianceService = documentComplianceService;
-            // The page depends on the shared selected property; without it the load throws and the
-            // lists stay null.
+            // The page depends on the shared selected property; without it the load throws, the
+            // lists stay null and the error is shown.
             this.Property = this._propertyService.SelectedProperty;
             this._lanveNoContactInfoService = lanveNoContactInfoService;
             this._secureSettingService = secureSettingService;
@@ -137,6 +140,7 @@ namespace WelveFen.RALSAVO.ViewModels
             {
 
                 this.IsBusy = false;
+                await _dialogService.DisplayAlertAsync(this.Title, ex.Message, "Ok");
             }
         }
 

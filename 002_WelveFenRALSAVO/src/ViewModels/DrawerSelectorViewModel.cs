@@ -101,10 +101,9 @@ namespace WelveFen.RALSAVO.ViewModels
         /// <returns></returns>
         private IQueryable ConvertList(IEnumerable<object> source)
         {
-            // The element type is taken from the first item, so source must be non-empty; an empty
-            // sequence throws here. All later items must be assignable to that type, or IList.Add
-            // throws.
-            var args = source.First().GetType();
+            // The element type is taken from the first item (object for an empty sequence). All
+            // later items must be assignable to that type, or IList.Add throws.
+            var args = source.FirstOrDefault()?.GetType() ?? typeof(object);
             var lstType = typeof(List<>).MakeGenericType(new[] { args });
 
             // Call constructor without parameter
@@ -254,13 +253,13 @@ namespace WelveFen.RALSAVO.ViewModels
                 else if (prop.Value == typeof(string))
                 {
                     if (firstFilter) allFilters += " OR ";
-                    allFilters += string.Format($"({{0}} == null ? false : {{0}}.ToLower().Contains(@0.ToString().ToLower()))", prop.Key);
+                    allFilters += string.Format($"({{0}} == null ? false : {{0}}.ToLower().Contains(@1.ToLower()))", prop.Key);
                     firstFilter = true;
                 }
             }
             // If no property matched, allFilters stays empty and this call receives an empty
             // predicate.
-            foreach (var item in _origItems.Where(allFilters, data))
+            foreach (var item in _origItems.Where(allFilters, data, keyword))
             {
                 DisplayedList.Add(item);
             }
@@ -285,8 +284,8 @@ namespace WelveFen.RALSAVO.ViewModels
                 // cast.
                 var source = (IEnumerable<object>)ItemSource;
 
-                // Throws on an empty list, so callers must not open this page with no items.
-                _sampleItem = source.First();
+                // An empty list shows an empty page; the keyword filter then returns early.
+                _sampleItem = source.FirstOrDefault();
 
                 _origItems = ConvertList(source);
 

@@ -150,12 +150,10 @@ namespace WelveFen.RALSAVO.ViewModels
         #region Private
         /// <summary>
         /// Picking from Location resets ProductSubType; it becomes true again only after a project
-        /// is picked.
+        /// is picked. Backing out of the picker keeps it as it was.
         /// </summary>
         private async void ExecuteLocationCommand()
         {
-            ExecuteProductSubType();
-
             NavigationParameters parameters = new NavigationParameters();
             parameters.Add("ItemSource", _locations);
             parameters.Add("CommandName", SelectFiltersCommandKeys.Location);
@@ -273,8 +271,7 @@ namespace WelveFen.RALSAVO.ViewModels
 
             if (Location != null && Project != null)
             {
-                // Results open in DrawerSelectorPage, whose ItemSource must be non-empty or its
-                // OnNavigatedTo throws.
+                // Results open in DrawerSelectorPage; no matching unit gives an empty list there.
                 await NavigationService.NavigateAsync("DrawerSelectorPage", _navParam);
             }
         }
@@ -381,6 +378,7 @@ namespace WelveFen.RALSAVO.ViewModels
             PhaseBuilding = null;
             BlockFloor = null;
             LotUnit = null;
+            ExecuteProductSubType();
             
             IsBusy = false;
             return true;

@@ -73,13 +73,13 @@ namespace WelveFen.RALSAVO.ViewModels
         }
 
         /// <summary>
-        /// Copies the items into a List typed by the first element's runtime type. An empty source
-        /// throws at First(), and an element of a different type throws at Add.
+        /// Copies the items into a List typed by the first element's runtime type (object for an
+        /// empty source, which shows an empty picker). An element of a different type throws at Add.
         /// </summary>
         private IQueryable ConvertList(IEnumerable<object> source)
         {
             var list = (IList)Activator.CreateInstance(
-                typeof(List<>).MakeGenericType(source.First().GetType()));
+                typeof(List<>).MakeGenericType(source.FirstOrDefault()?.GetType() ?? typeof(object)));
             foreach (var item in source)
                 list.Add(item);
             return list.AsQueryable();

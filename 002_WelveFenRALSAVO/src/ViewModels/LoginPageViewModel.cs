@@ -159,7 +159,8 @@ namespace WelveFen.RALSAVO.ViewModels
                 {
                     Exception ex = e;
                     // If initialisation fails, the method returns early, so the version check,
-                    // branding and username restore are all skipped and IsBusy is left true.
+                    // branding and username restore are all skipped; the busy overlay is cleared.
+                    IsBusy = false;
                     await _dialogService.DisplayAlertAsync("Service Desk Online", "Something went wrong.", "Ok");
                     return;
                 }
@@ -323,36 +324,43 @@ namespace WelveFen.RALSAVO.ViewModels
             await Task.Delay(100);
             if (this.ValidateLogin())
             {
-                // Admin sign-in is not wrapped in try/catch, so an exception here leaves IsBusy
-                // true.
+                // An exception during admin sign-in clears IsBusy and is shown in an alert.
                 if (_IsAdmin)
                 {
-                    var signInResult = await _accountService.SignInAsAdminAsync(_username.Value, _password.Value);
+                    try
+                    {
+                        var signInResult = await _accountService.SignInAsAdminAsync(_username.Value, _password.Value);
 
-                    if (!signInResult.IsSuccess)
+                        if (!signInResult.IsSuccess)
+                        {
+                            IsBusy = false;
+                            await _dialogService.DisplayAlertAsync("Login", signInResult.ErrorMessage, "Ok");
+                            return;
+                        }
+
+                        await _resourcesService.LoadIconsAsync();
+                        var adminUser = await _secureSettingService.GetValueAsync<User>(SecuredItem.CurrentUser);
+                        // The remember choice either saves the typed username or removes any one saved
+                        // before. With remember off and nothing saved, nothing changes.
+                        if (this.IsRemember)
+                        {
+                            Preferences.Set(RememberedUsernameKey, _username.Value);
+                        }
+                        else if (Preferences.ContainsKey(RememberedUsernameKey))
+                        {
+                            Preferences.Remove(RememberedUsernameKey);
+                        }
+                        IsBusy = false;
+                        // The signed-in admin is also stored as OriginalUser, which keeps it available
+                        // after a buyer is chosen.
+                        await _secureSettingService.SetValueAsync<User>(SecuredItem.OriginalUser, adminUser);
+                        await NavigationService.NavigateAsync("/NavigationPage/AdminSelectBuyerPage");
+                    }
+                    catch (Exception ex)
                     {
                         IsBusy = false;
-                        await _dialogService.DisplayAlertAsync("Login", signInResult.ErrorMessage, "Ok");
-                        return;
+                        await _dialogService.DisplayAlertAsync("Login", "Internal error occurred : " + ex.Message, "Ok");
                     }
-
-                    await _resourcesService.LoadIconsAsync();
-                    var adminUser = await _secureSettingService.GetValueAsync<User>(SecuredItem.CurrentUser);
-                    // The remember choice either saves the typed username or removes any one saved
-                    // before. With remember off and nothing saved, nothing changes.
-                    if (this.IsRemember)
-                    {
-                        Preferences.Set(RememberedUsernameKey, _username.Value);
-                    }
-                    else if (Preferences.ContainsKey(RememberedUsernameKey))
-                    {
-                        Preferences.Remove(RememberedUsernameKey);
-                    }
-                    IsBusy = false;
-                    // The signed-in admin is also stored as OriginalUser, which keeps it available
-                    // after a buyer is chosen.
-                    await _secureSettingService.SetValueAsync<User>(SecuredItem.OriginalUser, adminUser);
-                    await NavigationService.NavigateAsync("/NavigationPage/AdminSelectBuyerPage");
                 }
                 else
                 {
@@ -386,9 +394,10 @@ namespace WelveFen.RALSAVO.ViewModels
                         Helper.AnalyticsOpenPageLog(currentUser?.UserName ?? "", "", Title, GetType().Name);
                         await RedirectToLandingPage();
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
                         IsBusy = false;
+                        await _dialogService.DisplayAlertAsync("Login", "Internal error occurred : " + ex.Message, "Ok");
                     }
                 }
             }
@@ -430,12 +439,13 @@ namespace WelveFen.RALSAVO.ViewModels
                 else
                 {
                     // The OTP step is used only when the stored flag reads "true" in any letter
-                    // case. A null stored value throws here.
-                    if ((await _secureSettingService.GetValueAsync<string>(SecuredItem.SMSOTP_Required)).ToUpper().Equals("TRUE"))
+                    // case; no stored value means no OTP step.
+                    if ((await _secureSettingService.GetValueAsync<string>(SecuredItem.SMSOTP_Required))?.ToUpper() == "TRUE")
                     {
                         //generate OTP
                         if (await _accountService.ResendSMSOTP(_userService.CurrentUser.UserName) == "")
                         {
+                            IsBusy = false;
                             await _dialogService.DisplayAlertAsync("Service Desk Online", "Something went wrong.", "Ok");
                             return;
                         }
@@ -452,8 +462,7 @@ namespace WelveFen.RALSAVO.ViewModels
             }
             catch (Exception ex)
             {
-                // Rethrowing resets the stack trace, and ExecuteLoginCommand's catch then hides
-                // the error.
+                // Rethrowing resets the stack trace; ExecuteLoginCommand's catch shows the message.
                 throw ex;
             }
         }

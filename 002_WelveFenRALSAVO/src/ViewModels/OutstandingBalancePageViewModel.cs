@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Prism.Commands;
 using Prism.Navigation;
+using Prism.Services;
 using WelveFen.RALSAVO.ViewServices;
 using WelveFen.RALSAVO.Services.Interfaces;
 using WelveFen.RALSAVO.Services.Models;
@@ -24,6 +25,7 @@ namespace WelveFen.RALSAVO.ViewModels
         IPropertyService _propertyService;
         IFLIContactInfoService _lanveNoContactInfoService;
         private readonly ISecureSettingService _secureSettingService;
+        private readonly IPageDialogService _dialogService;
 
         LANVENOContactInfo lanveNoContactInfo;
 		public LANVENOContactInfo LANVENOContactInfo
@@ -124,6 +126,7 @@ namespace WelveFen.RALSAVO.ViewModels
 			, ISecureSettingService secureSettingService
 			, IAccountService accountService
 			, ILoadingPageService loadingPageService
+			, IPageDialogService dialogService
 			)
 			: base(navigationService, loadingPageService,accountService, assetService)
 		{
@@ -135,6 +138,7 @@ namespace WelveFen.RALSAVO.ViewModels
 			// selection makes the load and download throw.
 			Property = _propertyService.SelectedProperty;
 			_lanveNoContactInfoService = lanveNoContactInfoService;
+			_dialogService = dialogService;
 			// Title is passed as the last argument too, unlike the other pages, which pass their
 			// type name.
 			Helper.AnalyticsOpenPageLog(_userService.CurrentUser?.UserName ?? "", _propertyService?.SelectedProperty?.ContractNumber ?? "", Title, Title);
@@ -172,9 +176,10 @@ namespace WelveFen.RALSAVO.ViewModels
 				await OpenBrowser(new Uri(downloadUrl));
 				IsBusy = false;
 			}
-            catch (Exception)
+            catch (Exception ex)
             {
                 IsBusy = false;
+                await _dialogService.DisplayAlertAsync(Title, ex.Message, "Ok");
             }
 		}
 
@@ -190,8 +195,8 @@ namespace WelveFen.RALSAVO.ViewModels
 			try
 			{
 				var outstandingBalances = await _outstandingBalanceService.GetOutstandingBalancesAsync(Property.ContractNumber);
-				// Newest due dates come first; a null result throws here and the catch leaves all
-				// totals at zero.
+				// Newest due dates come first; a null result throws here and the catch shows the
+				// error.
 				OutstandingBalances = outstandingBalances.OrderByDescending(p => p.DueDate).ToList();
 
 				// Count() on a List is the element count, so HasBalances is true only for one or
@@ -204,7 +209,7 @@ namespace WelveFen.RALSAVO.ViewModels
 
                 LANVENOContactInfo = await _lanveNoContactInfoService.GetLANVENOContact();
 
-                // A null summary throws here and the catch keeps the earlier values.
+                // A null summary throws here and the catch shows the error.
                 TotalAmount = Summary.TotalAmount;
 				TotalUnpaid = Summary.TotalUnpaid;
 				TotalLPC = Summary.TotalLPC;
@@ -220,9 +225,10 @@ namespace WelveFen.RALSAVO.ViewModels
 				BoxColor = Helper.AppColors.Blue;
 				IsBusy = false;
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
 				IsBusy = false;
+				await _dialogService.DisplayAlertAsync(Title, ex.Message, "Ok");
 			}
 		}
     }

@@ -29,6 +29,7 @@ namespace WelveFen.RALSAVO.ViewModels
         private IFLIContactInfoService _lanveNoContactInfoService;
         private ISettingsService _settingsService;
         private readonly ISecureSettingService _secureSettingService;
+        private readonly IPageDialogService _dialogService;
 
         private LANVENOContactInfo lanveNoContactInfo;
 
@@ -108,6 +109,7 @@ namespace WelveFen.RALSAVO.ViewModels
                                         , ISecureSettingService secureSettingService
                                         , ILoadingPageService loadingPageService
                                         , ISettingsService settingsService
+                                        , IPageDialogService dialogService
             )
             : base(navigationService, loadingPageService, accountService, assetService)
         {
@@ -122,6 +124,7 @@ namespace WelveFen.RALSAVO.ViewModels
             _lanveNoContactInfoService = lanveNoContactInfoService;
             _settingsService = settingsService;
             _secureSettingService = secureSettingService;
+            _dialogService = dialogService;
 
             Helper.AnalyticsOpenPageLog(_userService.CurrentUser?.UserName ?? "",
                 _propertyService?.SelectedProperty?.ContractNumber ?? "", Title, this.GetType().Name);
@@ -149,8 +152,8 @@ namespace WelveFen.RALSAVO.ViewModels
 
         }
         /// <summary>
-        /// Any failure to build the link or open the browser is swallowed; the only effect is that
-        /// the busy flag clears.
+        /// Any failure to build the link or open the browser clears the busy flag and is shown in an
+        /// alert.
         /// </summary>
         async Task OpenDownloadCommandAsync()
         {
@@ -162,9 +165,10 @@ namespace WelveFen.RALSAVO.ViewModels
                 await OpenBrowser(new Uri(directlink));
                 IsBusy = false;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 IsBusy = false;
+                await _dialogService.DisplayAlertAsync(Title, ex.Message, "Ok");
             }
         }
 
@@ -198,9 +202,10 @@ namespace WelveFen.RALSAVO.ViewModels
                 // Cleared here and in the catch, so every path ends with the busy flag false.
                 IsBusy = false;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 IsBusy = false;
+                await _dialogService.DisplayAlertAsync(Title, ex.Message, "Ok");
             }
         }
 

@@ -30,6 +30,7 @@ namespace WelveFen.RALSAVO.ViewModels
         private IFLIContactInfoService _lanveNoContactInfoService;
         private readonly ILoadingPageService _loadingPageService;
         private readonly ISecureSettingService _secureSettingService;
+        private readonly IPageDialogService _dialogService;
 
         private LANVENOContactInfo lanveNoContactInfo;
 
@@ -142,7 +143,8 @@ namespace WelveFen.RALSAVO.ViewModels
                                 IResourcesService assetService,
                                 IAccountService accountService,
                                 ISecureSettingService secureSettingService,
-                                ILoadingPageService loadingPageService)
+                                ILoadingPageService loadingPageService,
+                                IPageDialogService dialogService)
             : base(navigationService, loadingPageService, accountService, assetService)
         {
             Title = "Post Dated Checks";
@@ -153,6 +155,7 @@ namespace WelveFen.RALSAVO.ViewModels
             _lanveNoContactInfoService = lanveNoContactInfoService;
             _loadingPageService = loadingPageService;
             _secureSettingService = secureSettingService;
+            _dialogService = dialogService;
 
             Helper.AnalyticsOpenPageLog(
                 userService.CurrentUser?.UserName ?? "",
@@ -250,13 +253,14 @@ namespace WelveFen.RALSAVO.ViewModels
                 AccountStatusColor = (Color)Helper.GetAccountStatusColor(Property.AccountStatus);
 
                 // Selecting the first status filters the list and clears IsBusy. If there are no
-                // statuses, this is null, the filter matches only rows with a null group, and the
-                // success path never clears IsBusy.
+                // statuses, this is null and no filter runs, so IsBusy is cleared here as well.
                 SelectedStatus = PDCChecks.FirstOrDefault();
+                IsBusy = false;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 IsBusy = false;
+                await _dialogService.DisplayAlertAsync(Title, ex.Message, "Ok");
             }
         }
 
@@ -273,9 +277,10 @@ namespace WelveFen.RALSAVO.ViewModels
                 await OpenBrowser(new Uri(directlink));
                 IsBusy = false;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 IsBusy = false;
+                await _dialogService.DisplayAlertAsync(Title, ex.Message, "Ok");
             }
         }
 

@@ -37,10 +37,10 @@ namespace WelveFen.RALSAVO.ViewModels
         #region -- Private helpers --
 
         /// <summary>
-        /// Filled by LoadInitialDataAsync; it stays null if that load fails, and the question
-        /// commands then throw when filtering it.
+        /// Filled by LoadInitialDataAsync; it stays empty if that load fails, so the question
+        /// selectors then open with no questions.
         /// </summary>
-        private List<SecretQuestion> _questions;
+        private List<SecretQuestion> _questions = new List<SecretQuestion>();
 
         readonly IAccountService _accountService;
         readonly IUserService _userService;
@@ -370,10 +370,13 @@ namespace WelveFen.RALSAVO.ViewModels
             }
             catch (Exception ex)
             {
-                // IsBusy is cleared only on failure; after validation returns or a successful save
-                // it is left true.
+                // Cleared before the alert here, and by the finally block on every other path.
                 IsBusy = false;
                 await _dialogService.DisplayAlertAsync("Security Page", ex.Message, "Ok");
+            }
+            finally
+            {
+                IsBusy = false;
             }
         }
 

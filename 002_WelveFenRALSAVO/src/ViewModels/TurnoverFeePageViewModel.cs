@@ -26,6 +26,7 @@ namespace WelveFen.RALSAVO.ViewModels
         private IUserService _userService;
         private IPropertyService _propertyService;
         private readonly IFLIContactInfoService _lanveNoContactInfoService;
+        private readonly IPageDialogService _dialogService;
         private BuyerPropertyModel _property;
 
         /// <summary>
@@ -42,7 +43,8 @@ namespace WelveFen.RALSAVO.ViewModels
 
         public TurnoverFeePageViewModel(INavigationService navigationService, 
             IFLIContactInfoService lanveNoContactInfoService, IPropertyService propertyService, ITurnoverFeeService turnoverFeeService,
-            IResourcesService assetService, IUserService userService, IAccountService accountService, ILoadingPageService loadingPageService)
+            IResourcesService assetService, IUserService userService, IAccountService accountService, ILoadingPageService loadingPageService,
+            IPageDialogService dialogService)
             : base(navigationService, loadingPageService, accountService, assetService)
         {
             Title = "Contract and Turnover Fee";
@@ -51,12 +53,13 @@ namespace WelveFen.RALSAVO.ViewModels
             _propertyService = propertyService;
             _lanveNoContactInfoService = lanveNoContactInfoService;
             _turnoverFeeService = turnoverFeeService;
+            _dialogService = dialogService;
 
             Property = _propertyService.SelectedProperty;
             Helper.AnalyticsOpenPageLog(_userService.CurrentUser?.UserName ?? "", _propertyService?.SelectedProperty?.ContractNumber ?? "", Title, GetType().Name);
 
             // Started as async void from the constructor, so loading finishes after construction
-            // and any error is caught inside the method.
+            // and any error is caught and shown inside the method.
             ExecuteLoadPropertyCommand();
         }
 
@@ -116,8 +119,8 @@ namespace WelveFen.RALSAVO.ViewModels
         }
 
         /// <summary>
-        /// Every exception is swallowed, so a failed load leaves the fees, total and colours at
-        /// their defaults with no message shown.
+        /// A failed load leaves the fees, total and colours at their defaults and shows the error
+        /// in an alert.
         /// </summary>
         private async void ExecuteLoadPropertyCommand()
         {
@@ -150,8 +153,10 @@ namespace WelveFen.RALSAVO.ViewModels
                 AccountStatusColor = Helper.GetAccountStatusColor(Property.AccountStatus);
                 #endregion
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                IsBusy = false;
+                await _dialogService.DisplayAlertAsync(Title, ex.Message, "Ok");
             }
             finally
             {
