@@ -22,7 +22,7 @@ namespace WelveFen.DeviceServices
         public GalleryService()
         {
             // Each service initializes Plugin.Media itself, so GalleryService works even when no
-            // CameraSerivce has been created.
+            // CameraService has been created.
             CrossMedia.Current.Initialize();
         }
 

@@ -12,9 +12,9 @@ namespace WelveFen.RALSAVO.Core
         /// </summary>
         public static void RegisterDeviceServices(this IContainerRegistry containerRegistry)
         {
-            containerRegistry.Register<IPermissionService, PermissionSerivce>();
+            containerRegistry.Register<IPermissionService, PermissionService>();
             containerRegistry.Register<IGalleryService, GalleryService>();
-            containerRegistry.Register<ICameraService, CameraSerivce>();
+            containerRegistry.Register<ICameraService, CameraService>();
         }
     }
 }

@@ -9,7 +9,7 @@ namespace WelveFen.DeviceServices
     /// Permission service: asks the device, whose permissions and statuses have the same order
     /// as the app's.
     /// </summary>
-    public class PermissionSerivce : IPermissionService
+    public class PermissionService : IPermissionService
     {
         public async Task<Models.PermissionStatus> CheckPermissionStatusAsync(Models.Permission permission)
         {

@@ -11,12 +11,12 @@ namespace WelveFen.DeviceServices
     /// <summary>
     /// Camera service
     /// </summary>
-    public class CameraSerivce : ICameraService
+    public class CameraService : ICameraService
     {
         /// <summary>
         /// Camera service constructor
         /// </summary>
-        public CameraSerivce()
+        public CameraService()
         {
             // Plugin.Media has to be initialized before any of its capture calls are made, so
             // construction does it once per service instance.
