@@ -18,7 +18,7 @@ namespace WelveFen.RALSAVO.ViewModels
     /// the constructor used: only the three- and four-argument forms create the menu commands, and
     /// only the four-argument form fills the icon addresses.
     /// </summary>
-    public class BaseViewModel : BindableBase, IInitialize, INavigationAware, IDestructible, IAutoInitialize, IAbracadabra, IIsValid
+    public class BaseViewModel : BindableBase, IInitialize, INavigationAware, IDestructible, IAutoInitialize, IViewModel, IIsValid
 	{
         private readonly ILoadingPageService _loadingPageService;
         private readonly IResourcesService _resourcesService;

@@ -3,7 +3,7 @@ namespace WelveFen.RALSAVO.Helpers
     /// <summary>
     /// Marks the app's screen models.
     /// </summary>
-    public interface IAbracadabra
+    public interface IViewModel
     {
     }
 }
