@@ -39,38 +39,38 @@ namespace WelveFen.RALSAVO.Views
             {
                 StackLayout lineWrapper = new StackLayout() { Orientation = StackOrientation.Horizontal, Spacing = 0, Margin = new Thickness(0), Padding = new Thickness(0) };
 
-                StackLayout sl1 = new StackLayout() { WidthRequest = FIRST_COLUMN_WIDTH, Margin = new Thickness(0), BackgroundColor = Color.Red };
-                sl1.SetBinding(Grid.RowProperty, "GridRow");
-                Grid.SetColumn(sl1, 0);
+                StackLayout documentCell = new StackLayout() { WidthRequest = FIRST_COLUMN_WIDTH, Margin = new Thickness(0), BackgroundColor = Color.Red };
+                documentCell.SetBinding(Grid.RowProperty, "GridRow");
+                Grid.SetColumn(documentCell, 0);
                 // The resource indexer throws if "GridValueStyle" is not in the application
                 // resources.
-                Label lbl1 = new Label() { Style = (Style)Application.Current.Resources["GridValueStyle"], HorizontalTextAlignment = TextAlignment.Start };
-                lbl1.SetBinding(Label.TextProperty, "Documents");
-                Frame ct1 = new Frame() { Content = lbl1, Style = (Style)Application.Current.Resources["GridStyle"] };
-                sl1.Children.Add(ct1);
+                Label documentLabel = new Label() { Style = (Style)Application.Current.Resources["GridValueStyle"], HorizontalTextAlignment = TextAlignment.Start };
+                documentLabel.SetBinding(Label.TextProperty, "Documents");
+                Frame documentFrame = new Frame() { Content = documentLabel, Style = (Style)Application.Current.Resources["GridStyle"] };
+                documentCell.Children.Add(documentFrame);
 
-                StackLayout sl2 = new StackLayout() { WidthRequest = COLUMN_WIDTH, Margin = new Thickness(0), BackgroundColor = Color.Orange };
-                sl2.SetBinding(Grid.RowProperty, "GridRow");
-                Grid.SetColumn(sl2, 1);
-                Label lbl2 = new Label() { Style = (Style)Application.Current.Resources["GridValueStyle"], HorizontalTextAlignment = TextAlignment.Center };
+                StackLayout dateSubmittedCell = new StackLayout() { WidthRequest = COLUMN_WIDTH, Margin = new Thickness(0), BackgroundColor = Color.Orange };
+                dateSubmittedCell.SetBinding(Grid.RowProperty, "GridRow");
+                Grid.SetColumn(dateSubmittedCell, 1);
+                Label dateSubmittedLabel = new Label() { Style = (Style)Application.Current.Resources["GridValueStyle"], HorizontalTextAlignment = TextAlignment.Center };
                 // In this format string, "/" is the culture's date separator rather than a literal
                 // slash. For example, 3 July 2024 is shown as 07/03/2024 under a culture that uses
                 // "/".
-                lbl2.SetBinding(Label.TextProperty, new Binding("DateSubmitted", stringFormat: "{0:MM/dd/yyyy}"));
-                Frame ct2 = new Frame() { Content = lbl2, Style = (Style)Application.Current.Resources["GridStyle"] };
-                sl2.Children.Add(ct2);
+                dateSubmittedLabel.SetBinding(Label.TextProperty, new Binding("DateSubmitted", stringFormat: "{0:MM/dd/yyyy}"));
+                Frame dateSubmittedFrame = new Frame() { Content = dateSubmittedLabel, Style = (Style)Application.Current.Resources["GridStyle"] };
+                dateSubmittedCell.Children.Add(dateSubmittedFrame);
 
-                StackLayout sl3 = new StackLayout() { WidthRequest = COLUMN_WIDTH, Margin = new Thickness(0), BackgroundColor = Color.Pink };
-                sl3.SetBinding(Grid.RowProperty, "GridRow");
-                Grid.SetColumn(sl3, 2);
-                Label lbl3 = new Label() { Style = (Style)Application.Current.Resources["GridValueStyle"], HorizontalTextAlignment = TextAlignment.Center };
-                lbl3.SetBinding(Label.TextProperty, new Binding("ValidityDate", stringFormat: "{0:MM/dd/yyyy}"));
-                Frame ct3 = new Frame() { Content = lbl3, Style = (Style)Application.Current.Resources["GridStyle"] };
-                sl3.Children.Add(ct3);
+                StackLayout validityDateCell = new StackLayout() { WidthRequest = COLUMN_WIDTH, Margin = new Thickness(0), BackgroundColor = Color.Pink };
+                validityDateCell.SetBinding(Grid.RowProperty, "GridRow");
+                Grid.SetColumn(validityDateCell, 2);
+                Label validityDateLabel = new Label() { Style = (Style)Application.Current.Resources["GridValueStyle"], HorizontalTextAlignment = TextAlignment.Center };
+                validityDateLabel.SetBinding(Label.TextProperty, new Binding("ValidityDate", stringFormat: "{0:MM/dd/yyyy}"));
+                Frame validityDateFrame = new Frame() { Content = validityDateLabel, Style = (Style)Application.Current.Resources["GridStyle"] };
+                validityDateCell.Children.Add(validityDateFrame);
 
-                lineWrapper.Children.Add(sl1);
-                lineWrapper.Children.Add(sl2);
-                lineWrapper.Children.Add(sl3);
+                lineWrapper.Children.Add(documentCell);
+                lineWrapper.Children.Add(dateSubmittedCell);
+                lineWrapper.Children.Add(validityDateCell);
 
                 return lineWrapper;
             });

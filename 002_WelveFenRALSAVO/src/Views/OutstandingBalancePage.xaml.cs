@@ -44,7 +44,7 @@ namespace WelveFen.RALSAVO.Views
 
             // Cells are laid out left to right at fixed widths, so the row is 500 units wide: 80 +
             // 100 + 150 + 70 + 100.
-            var ST0 = new StackLayout
+            var row = new StackLayout
             {
                 Spacing = 0,
                 Orientation = StackOrientation.Horizontal,
@@ -52,7 +52,7 @@ namespace WelveFen.RALSAVO.Views
                 Margin = new Thickness(0, 0, 0, 0),
             };
 
-            var SL1 = new StackLayout
+            var dueDateCell = new StackLayout
             {
                 Margin = new Thickness(0, 0),
                 WidthRequest = 80,
@@ -60,138 +60,128 @@ namespace WelveFen.RALSAVO.Views
             // Grid.Row and Grid.Column are attached properties that only take effect while the
             // cell's parent is a Grid. Inside this horizontal StackLayout, the order in which
             // cells are added decides the layout, not these values.
-            SL1.SetBinding(Grid.RowProperty, new Binding("GridRow"));
-            SL1.SetValue(Grid.ColumnProperty, 0);
-            SL1.BackgroundColor = Color.Red;
+            dueDateCell.SetBinding(Grid.RowProperty, new Binding("GridRow"));
+            dueDateCell.SetValue(Grid.ColumnProperty, 0);
+            dueDateCell.BackgroundColor = Color.Red;
 
-            var SLF1 = new Frame
+            var dueDateFrame = new Frame
             {
                 Style = FindResource("GridStyle") as Style,
             };
 
-            var LAB1 = new Label()
-            {
-            };
+            var dueDateLabel = new Label();
             // The date is formatted as month/day/year, for example 03/15/2024, whatever the device
             // culture is.
-            LAB1.SetBinding(Label.TextProperty, new Binding("DueDate", stringFormat: "{0:MM/dd/yyyy}"));
-            LAB1.SetValue(Label.HorizontalTextAlignmentProperty, TextAlignment.Center);
-            LAB1.Style = FindResource("GridValueStyle") as Style;
+            dueDateLabel.SetBinding(Label.TextProperty, new Binding("DueDate", stringFormat: "{0:MM/dd/yyyy}"));
+            dueDateLabel.SetValue(Label.HorizontalTextAlignmentProperty, TextAlignment.Center);
+            dueDateLabel.Style = FindResource("GridValueStyle") as Style;
 
-            SLF1.SetValue(ContentView.ContentProperty, LAB1);
-            SL1.Children.Add(SLF1);
-            ST0.Children.Add(SL1);
+            dueDateFrame.SetValue(ContentView.ContentProperty, dueDateLabel);
+            dueDateCell.Children.Add(dueDateFrame);
+            row.Children.Add(dueDateCell);
 
 
-            var SL2 = new StackLayout
+            var amountCell = new StackLayout
             {
                 Margin = new Thickness(0, 0),
                 WidthRequest = 100,
             };
-            SL2.SetBinding(Grid.RowProperty, new Binding("GridRow"));
-            SL2.SetValue(Grid.ColumnProperty, 1);
-            SL2.BackgroundColor = Color.Orange;
+            amountCell.SetBinding(Grid.RowProperty, new Binding("GridRow"));
+            amountCell.SetValue(Grid.ColumnProperty, 1);
+            amountCell.BackgroundColor = Color.Orange;
 
-            var SLF2 = new Frame
+            var amountFrame = new Frame
             {
                 Style = FindResource("GridStyle") as Style,
             };
 
-            var LAB2 = new Label()
-            {
-            };
+            var amountLabel = new Label();
             // The converter receives "#,##0.00" as its parameter, and its result then goes through
             // the peso format string. If the converter turns 1234.5 into "1,234.50", the label
             // shows "₱ 1,234.50". With no converter, the raw value appears in that same format.
-            LAB2.SetBinding(Label.TextProperty, new Binding("Amount", stringFormat: "₱ {0}", converter: FindResource("AmountDisplayConverter") as IValueConverter, converterParameter: "#,##0.00"));
-            LAB2.SetValue(Label.HorizontalTextAlignmentProperty, TextAlignment.Center);
-            LAB2.Style = FindResource("GridValueStyle") as Style;
+            amountLabel.SetBinding(Label.TextProperty, new Binding("Amount", stringFormat: "₱ {0}", converter: FindResource("AmountDisplayConverter") as IValueConverter, converterParameter: "#,##0.00"));
+            amountLabel.SetValue(Label.HorizontalTextAlignmentProperty, TextAlignment.Center);
+            amountLabel.Style = FindResource("GridValueStyle") as Style;
 
-            SLF2.SetValue(ContentView.ContentProperty, LAB2);
-            SL2.Children.Add(SLF2);
-            ST0.Children.Add(SL2);
+            amountFrame.SetValue(ContentView.ContentProperty, amountLabel);
+            amountCell.Children.Add(amountFrame);
+            row.Children.Add(amountCell);
 
-            var SL3 = new StackLayout
+            var lpcCell = new StackLayout
             {
                 Margin = new Thickness(0, 0),
                 WidthRequest = 150,
             };
-            SL3.SetBinding(Grid.RowProperty, new Binding("GridRow"));
-            SL3.SetValue(Grid.ColumnProperty, 4);
-            SL3.BackgroundColor = Color.Orange;
+            lpcCell.SetBinding(Grid.RowProperty, new Binding("GridRow"));
+            lpcCell.SetValue(Grid.ColumnProperty, 4);
+            lpcCell.BackgroundColor = Color.Orange;
 
-            var SLF3 = new Frame
+            var lpcFrame = new Frame
             {
                 Style = FindResource("GridStyle") as Style,
             };
 
-            var LAB3 = new Label()
-            {
-            };
+            var lpcLabel = new Label();
             // Column 4 comes straight after column 1 here. The numbers only affect placement if
             // this cell is moved into a Grid.
-            LAB3.SetBinding(Label.TextProperty, new Binding("LPC", stringFormat: "₱ {0}", converter: FindResource("AmountDisplayConverter") as IValueConverter, converterParameter: "#,##0.00"));
-            LAB3.SetValue(Label.HorizontalTextAlignmentProperty, TextAlignment.Center);
-            LAB3.Style = FindResource("GridValueStyle") as Style;
+            lpcLabel.SetBinding(Label.TextProperty, new Binding("LPC", stringFormat: "₱ {0}", converter: FindResource("AmountDisplayConverter") as IValueConverter, converterParameter: "#,##0.00"));
+            lpcLabel.SetValue(Label.HorizontalTextAlignmentProperty, TextAlignment.Center);
+            lpcLabel.Style = FindResource("GridValueStyle") as Style;
 
-            SLF3.SetValue(ContentView.ContentProperty, LAB3);
-            SL3.Children.Add(SLF3);
-            ST0.Children.Add(SL3);
+            lpcFrame.SetValue(ContentView.ContentProperty, lpcLabel);
+            lpcCell.Children.Add(lpcFrame);
+            row.Children.Add(lpcCell);
 
 
-            var SL4 = new StackLayout
+            var insuranceCell = new StackLayout
             {
                 Margin = new Thickness(0, 0),
                 WidthRequest = 70,
             };
-            SL4.SetBinding(Grid.RowProperty, new Binding("GridRow"));
-            SL4.SetValue(Grid.ColumnProperty, 5);
-            SL4.BackgroundColor = Color.Pink;
+            insuranceCell.SetBinding(Grid.RowProperty, new Binding("GridRow"));
+            insuranceCell.SetValue(Grid.ColumnProperty, 5);
+            insuranceCell.BackgroundColor = Color.Pink;
 
-            var SLF4 = new Frame
+            var insuranceFrame = new Frame
             {
                 Style = FindResource("GridStyle") as Style,
             };
 
-            var LAB4 = new Label()
-            {
-            };
-            LAB4.SetBinding(Label.TextProperty, new Binding("Insurance", stringFormat: "₱ {0}", converter: FindResource("AmountDisplayConverter") as IValueConverter, converterParameter: "#,##0.00"));
-            LAB4.SetValue(Label.HorizontalTextAlignmentProperty, TextAlignment.Center);
-            LAB4.Style = FindResource("GridValueStyle") as Style;
+            var insuranceLabel = new Label();
+            insuranceLabel.SetBinding(Label.TextProperty, new Binding("Insurance", stringFormat: "₱ {0}", converter: FindResource("AmountDisplayConverter") as IValueConverter, converterParameter: "#,##0.00"));
+            insuranceLabel.SetValue(Label.HorizontalTextAlignmentProperty, TextAlignment.Center);
+            insuranceLabel.Style = FindResource("GridValueStyle") as Style;
 
-            SLF4.SetValue(ContentView.ContentProperty, LAB4);
-            SL4.Children.Add(SLF4);
-            ST0.Children.Add(SL4);
+            insuranceFrame.SetValue(ContentView.ContentProperty, insuranceLabel);
+            insuranceCell.Children.Add(insuranceFrame);
+            row.Children.Add(insuranceCell);
 
 
 
-            var SL5 = new StackLayout
+            var totalAmountCell = new StackLayout
             {
                 Margin = new Thickness(0, 0),
                 WidthRequest = 100,
             };
-            SL5.SetBinding(Grid.RowProperty, new Binding("GridRow"));
-            SL5.SetValue(Grid.ColumnProperty, 6);
-            SL5.BackgroundColor = Color.Pink;
+            totalAmountCell.SetBinding(Grid.RowProperty, new Binding("GridRow"));
+            totalAmountCell.SetValue(Grid.ColumnProperty, 6);
+            totalAmountCell.BackgroundColor = Color.Pink;
 
-            var SLF5 = new Frame
+            var totalAmountFrame = new Frame
             {
                 Style = FindResource("GridStyle") as Style,
             };
 
-            var LAB5 = new Label()
-            {
-            };
-            LAB5.SetBinding(Label.TextProperty, new Binding("TotalAmount", stringFormat: "₱ {0}", converter: FindResource("AmountDisplayConverter") as IValueConverter, converterParameter: "#,##0.00"));
-            LAB5.SetValue(Label.HorizontalTextAlignmentProperty, TextAlignment.Center);
-            LAB5.Style = FindResource("GridValueStyle") as Style;
+            var totalAmountLabel = new Label();
+            totalAmountLabel.SetBinding(Label.TextProperty, new Binding("TotalAmount", stringFormat: "₱ {0}", converter: FindResource("AmountDisplayConverter") as IValueConverter, converterParameter: "#,##0.00"));
+            totalAmountLabel.SetValue(Label.HorizontalTextAlignmentProperty, TextAlignment.Center);
+            totalAmountLabel.Style = FindResource("GridValueStyle") as Style;
 
-            SLF5.SetValue(ContentView.ContentProperty, LAB5);
-            SL5.Children.Add(SLF5);
-            ST0.Children.Add(SL5);
+            totalAmountFrame.SetValue(ContentView.ContentProperty, totalAmountLabel);
+            totalAmountCell.Children.Add(totalAmountFrame);
+            row.Children.Add(totalAmountCell);
 
-            return ST0;
+            return row;
         }
     }
 }

@@ -17,14 +17,14 @@ namespace WelveFen.RALSAVO.Views
             InitializeComponent();
             // This must follow InitializeComponent, which creates itemView and loads the page
             // resources that GetStyle reads first.
-            LoadDataTeplete();
+            LoadDataTemplates();
         }
 
-        private void LoadDataTeplete()
+        private void LoadDataTemplates()
         {
-            itemView.ItemTemplate = CreateDynamicTmp();
+            itemView.ItemTemplate = CreateSummaryItemTemplate();
             statusList.ItemTemplate = new DataTemplate(LoadItemTemplate);
-            detailsList.ItemTemplate = new DataTemplate(new ag { parentValues = new object[] { this } }.LoadDataTemplate);
+            detailsList.ItemTemplate = new DataTemplate(new CheckDetailsRowTemplate { parentValues = new object[] { this } }.LoadDataTemplate);
         }
 
         /// <summary>
@@ -41,7 +41,7 @@ namespace WelveFen.RALSAVO.Views
             return null;
         }
 
-        private DataTemplate CreateDynamicTmp()
+        private DataTemplate CreateSummaryItemTemplate()
         {
             // The factory runs once per realized row, so each row gets its own labels and style
             // lookups.
@@ -78,12 +78,12 @@ namespace WelveFen.RALSAVO.Views
                             ColumnSpacing  = 0,
                             HorizontalOptions = LayoutOptions.FillAndExpand,
                             RowDefinitions = {
-                                new RowDefinition { Height = (GridLength)new GridLengthTypeConverter().ConvertFromInvariantString("Auto") },
-                                new RowDefinition { Height = (GridLength)new GridLengthTypeConverter().ConvertFromInvariantString("Auto") }
+                                new RowDefinition { Height = GridLength.Auto },
+                                new RowDefinition { Height = GridLength.Auto }
                             },
                             ColumnDefinitions = {
-                                new ColumnDefinition { Width = (GridLength)new GridLengthTypeConverter().ConvertFromInvariantString("*") },
-                                new ColumnDefinition { Width = (GridLength)new GridLengthTypeConverter().ConvertFromInvariantString("*") }
+                                new ColumnDefinition { Width = GridLength.Star },
+                                new ColumnDefinition { Width = GridLength.Star }
                             },
                             Children = {
                                 {
@@ -170,7 +170,7 @@ namespace WelveFen.RALSAVO.Views
             return (Color)Application.Current.Resources["Primary"];
         }
 
-        private sealed partial class ag
+        private sealed partial class CheckDetailsRowTemplate
         {
             internal object[] parentValues;
 
