@@ -96,13 +96,13 @@ namespace WelveFen.RALSAVO
             // GetThemedColor call above. That call must finish first for the stored value to be
             // current. If nothing is stored (the theme request failed), no theme is applied and
             // start-up reports the failure.
-            var d = await _secureSettingService.GetValueAsync<ThemeResponse>(SecuredItem.AppTheme);
-            if (d == null)
+            var themeResponse = await _secureSettingService.GetValueAsync<ThemeResponse>(SecuredItem.AppTheme);
+            if (themeResponse == null)
                 return false;
-            Theme.NavBarBgColor = d.NavBarBackgroundColor; Theme.NavBarTxtColor = d.NavBarTxtColor; Theme.NavMenuBottomBgColor = d.NavMenuBottomBgColor; Theme.PrimaryBtnTxtColor = d.ButtonTextColor;
-            Theme.PrimaryBtnBGColor = d.ButtonBgColor; Theme.SecondaryBtnTxtColor = d.SecondBtnTextColor; Theme.SecondaryBtnBGColor = d.SecondBgColor; Theme.CopyrightMessage = d.MobileTitle;
-            Theme.TitleLabelColor = d.TitleLabelColor; Theme.BaseLabelTextColor = d.LabelColor; Theme.BaseTextColor = d.TextColor; Theme.GradientStart = d.GradientStart; Theme.GradientEnd = d.GradientEnd;
-            Theme.BaseBgColor = d.BaseBgColor; Theme.BaseFontColor = d.FontColor;
+            Theme.NavBarBgColor = themeResponse.NavBarBackgroundColor; Theme.NavBarTxtColor = themeResponse.NavBarTxtColor; Theme.NavMenuBottomBgColor = themeResponse.NavMenuBottomBgColor; Theme.PrimaryBtnTxtColor = themeResponse.ButtonTextColor;
+            Theme.PrimaryBtnBGColor = themeResponse.ButtonBgColor; Theme.SecondaryBtnTxtColor = themeResponse.SecondBtnTextColor; Theme.SecondaryBtnBGColor = themeResponse.SecondBgColor; Theme.CopyrightMessage = themeResponse.MobileTitle;
+            Theme.TitleLabelColor = themeResponse.TitleLabelColor; Theme.BaseLabelTextColor = themeResponse.LabelColor; Theme.BaseTextColor = themeResponse.TextColor; Theme.GradientStart = themeResponse.GradientStart; Theme.GradientEnd = themeResponse.GradientEnd;
+            Theme.BaseBgColor = themeResponse.BaseBgColor; Theme.BaseFontColor = themeResponse.FontColor;
 
             return ApplyTheme(Theme);
         }

@@ -39,7 +39,7 @@ namespace WelveFen.RALSAVO.Behaviors
 
         private void OnItemAppearing(object sender, ItemVisibilityEventArgs e)
         {
-            var items = ((ListView)sender).ItemsSource as IEnumerable;
+            var items = ((ListView)sender).ItemsSource;
             if (items != null && e.Item == items.Cast<object>().LastOrDefault() && LoadMoreCommand?.CanExecute(null) == true)
                 LoadMoreCommand.Execute(null);
         }

@@ -151,7 +151,7 @@ namespace WelveFen.RALSAVO.ViewModels
         /// <summary>
         /// Keys must be unique; calling this twice throws on the duplicate key.
         /// </summary>
-        private void Ini()
+        private void InitAccountStatusesColor()
         {
             AccountStatusesColor.Add("Fully Paid", "#2CA648");
             AccountStatusesColor.Add("Account Closed", "#DA3248");
@@ -162,7 +162,7 @@ namespace WelveFen.RALSAVO.ViewModels
 
         private class SelectFiltersCommandKeys
         {
-            public const string Compute = "Name";
+            public const string Name = "Name";
         }
         #endregion
 

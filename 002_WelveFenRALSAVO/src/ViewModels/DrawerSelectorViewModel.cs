@@ -23,9 +23,9 @@ namespace WelveFen.RALSAVO.ViewModels
         /// Built once from the first item and then reused, so every item is assumed to share that
         /// item's property set.
         /// </summary>
-        private Dictionary<string, Type> _propertyValues;
+        private Dictionary<string, Type> _propertyTypes;
         private IQueryable _origItems;
-        private DelegateCommand<string> _selectItemCommand;
+        private DelegateCommand<string> _searchKeyTextChangedCommand;
         private DelegateCommand _cancelCommand;
         private object _sampleItem;
         #endregion
@@ -46,11 +46,8 @@ namespace WelveFen.RALSAVO.ViewModels
         #endregion
 
         #region Commands
-        /// <summary>
-        /// The backing field name says select, but this command only reruns the keyword filter.
-        /// </summary>
-        public DelegateCommand<string> SearchKeyTextChangedCommand => _selectItemCommand ??
-            (_selectItemCommand = new DelegateCommand<string>(ExecuteSearchKeyTextChangedCommand));
+        public DelegateCommand<string> SearchKeyTextChangedCommand => _searchKeyTextChangedCommand ??
+            (_searchKeyTextChangedCommand = new DelegateCommand<string>(ExecuteSearchKeyTextChangedCommand));
 
         public DelegateCommand CancelCommand => _cancelCommand ??
             (_cancelCommand = new DelegateCommand(ExecuteCancelCommand));
@@ -75,9 +72,9 @@ namespace WelveFen.RALSAVO.ViewModels
         /// </summary>
         private Dictionary<string, Type> GetEntityPropertiesType(object entity)
         {
-            if (_propertyValues == null)
+            if (_propertyTypes == null)
             {
-                _propertyValues = new Dictionary<string, Type>();
+                _propertyTypes = new Dictionary<string, Type>();
                 foreach (var prop in entity.GetType().GetProperties())
                 {
                     if (!prop.PropertyType.IsClass || prop.PropertyType == typeof(string) || prop.PropertyType == typeof(byte[]))
@@ -87,11 +84,11 @@ namespace WelveFen.RALSAVO.ViewModels
                             var value = prop.GetValue(entity, null);
                         }
 
-                        _propertyValues.Add(prop.Name, prop.PropertyType);
+                        _propertyTypes.Add(prop.Name, prop.PropertyType);
                     }
                 }
             }
-            return _propertyValues;
+            return _propertyTypes;
         }
 
         /// <summary>

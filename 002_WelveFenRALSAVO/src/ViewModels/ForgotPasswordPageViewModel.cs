@@ -109,9 +109,8 @@ namespace WelveFen.RALSAVO.ViewModels
         {
             // The picker gets only the questions that this account has set up. This stays null if
             // loading failed.
-            var ItemSource = _questions;
             var navParams = new NavigationParameters {
-                { "ItemSource", ItemSource },
+                { "ItemSource", _questions },
                 { "CommandName", SelectFiltersCommandKeys.Question1 },
                 { "ViewType", ViewType.NameView},
                 { "Title", "Security Question"}

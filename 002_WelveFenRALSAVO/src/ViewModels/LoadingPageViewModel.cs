@@ -34,8 +34,7 @@ namespace WelveFen.RALSAVO.ViewModels
             try { 
                 string AssetsPath = AppSettingsManager.Settings["WebSettings:Key"];
                 string url = $"Asset/image?filename={AssetsPath + "/Loading/loading.gif"}";
-                string LoadingUrl = _settingsService.BaseApiUrl + url ;
-                Loading = LoadingUrl;
+                Loading = _settingsService.BaseApiUrl + url;
             }
             catch (Exception x)
             {

@@ -155,9 +155,8 @@ namespace WelveFen.RALSAVO.ViewModels
                 {
                     await _settingsService.InitializeAsync(Settings.Version);
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    Exception ex = e;
                     // If initialisation fails, the method returns early, so the version check,
                     // branding and username restore are all skipped; the busy overlay is cleared.
                     IsBusy = false;
@@ -166,10 +165,9 @@ namespace WelveFen.RALSAVO.ViewModels
                 }
 
 
-                bool flag = !_settingsService.IsAppUpToDate;
                 // When the app is out of date, the user is told, sent to the store page for their
                 // platform, and then the process is ended, so nothing after this point runs.
-                if (flag)
+                if (!_settingsService.IsAppUpToDate)
                 {
                     await _dialogService.DisplayAlertAsync("App not Updated", "Please download the latest version.", "Ok");
                     if (DeviceInfo.Platform == DevicePlatform.Android)

@@ -87,7 +87,7 @@ namespace WelveFen.RALSAVO.ViewModels
 			LoadBanner();
 			// Set after LoadBanner starts, but LoadBanner does not read it, so the order does not
 			// matter.
-			CacheValidity = 10;
+			CacheValidity = CacheDayValidity;
 		}
 
 		async void LoadBanner()

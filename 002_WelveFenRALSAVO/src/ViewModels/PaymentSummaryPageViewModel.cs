@@ -184,11 +184,11 @@ namespace WelveFen.RALSAVO.ViewModels
             try
             {
 
-                var pages = await _paymentSummaryService.GetPaymentSummaryAsync(Property.ContractNumber);
+                var paymentSummaries = await _paymentSummaryService.GetPaymentSummaryAsync(Property.ContractNumber);
 
 
                 // Newest receipts first by ORDate.
-                PaymentDetails = pages.OrderByDescending(p => p.ORDate).ToList();
+                PaymentDetails = paymentSummaries.OrderByDescending(p => p.ORDate).ToList();
                 // Only rows whose status is exactly "Successful" count, compared case-sensitively;
                 // a null ORAmount adds 0. Example: Successful 1000 and 500 plus a Failed 200 give
                 // 1500.

@@ -177,8 +177,7 @@ namespace WelveFen.RALSAVO.ViewModels
         {
             // This path orders by CheckDate descending, while the SelectedStatus path keeps source
             // order. Throws if called before PDCDetailsAll is loaded.
-            var filter = await Task.FromResult<List<ContractPDC>>(PDCDetailsAll.Where(s => s.CheckStatusGroup == checks).OrderByDescending(p=>p.CheckDate).ToList());
-            PDCDetails = filter;
+            PDCDetails = await Task.FromResult<List<ContractPDC>>(PDCDetailsAll.Where(s => s.CheckStatusGroup == checks).OrderByDescending(p=>p.CheckDate).ToList());
         }
 
         /// <summary>
@@ -192,8 +191,7 @@ namespace WelveFen.RALSAVO.ViewModels
                 IsBusy = true;
                 Device.BeginInvokeOnMainThread(()=>
                 {
-                var filter = PDCDetailsAll.Where(s => s.CheckStatusGroup == SelectedStatus).ToList();
-                PDCDetails = filter;
+                PDCDetails = PDCDetailsAll.Where(s => s.CheckStatusGroup == SelectedStatus).ToList();
 
                 IsBusy = false;
                 });
@@ -234,8 +232,8 @@ namespace WelveFen.RALSAVO.ViewModels
             try
             {
 
-                var pages = await _pdcService.GetContractPDCSummaryAsync(Property.ContractNumber);
-                PDCSummary = pages.ToList();
+                var summaries = await _pdcService.GetContractPDCSummaryAsync(Property.ContractNumber);
+                PDCSummary = summaries.ToList();
 
                 var pdcList = await _pdcService.GetContractPDCAsync(Property.ContractNumber);
                 PDCDetailsAll = pdcList.ToList();

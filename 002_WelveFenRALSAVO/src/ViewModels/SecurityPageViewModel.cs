@@ -401,9 +401,9 @@ namespace WelveFen.RALSAVO.ViewModels
                 EmailAddress = accountInfo.EmailAddress;
 
 
-                var valuetedData = await _lookUpService.GetSecretQuestions();
+                var allQuestions = await _lookUpService.GetSecretQuestions();
                 _questions = new List<SecretQuestion>();
-                foreach (var itm in valuetedData)
+                foreach (var itm in allQuestions)
                 {
                     // Each lookup entry's Text fills both Code and Name, and its Value becomes the
                     // Id sent on save.
