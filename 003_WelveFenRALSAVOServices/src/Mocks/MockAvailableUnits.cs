@@ -12,7 +12,7 @@ namespace WelveFen.RALSAVO.Services.Mocks
         /// <summary>
         /// This returns null itself rather than a completed task, so awaiting the result throws.
         /// </summary>
-        public Task<IEnumerable<InventoryUnit>> GetAvailableSellers()
+        public Task<IEnumerable<InventoryUnit>> GetAvailableUnits()
         {
             return null;
         }

@@ -46,7 +46,7 @@ namespace WelveFen.RALSAVO.Services.Mocks
 
             // The query is deferred: grouping runs when the caller enumerates, and again on each
             // enumeration.
-            return Task.FromResult(result.AsEnumerable());
+            return Task.FromResult(result);
         }
 
         /// <summary>

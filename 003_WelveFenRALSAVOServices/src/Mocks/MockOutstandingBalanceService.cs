@@ -20,8 +20,8 @@ namespace WelveFen.RALSAVO.Services.Mocks
 
         public async Task<IEnumerable<ContractPaymentDue>> GetOutstandingBalancesAsync(string contractNumber)
         {
-            var docs = await GetDummyDocs();
-            return docs;
+            var dues = await GetDummyPaymentDues();
+            return dues;
         }
 
         /// <summary>
@@ -31,14 +31,14 @@ namespace WelveFen.RALSAVO.Services.Mocks
         /// </summary>
         public async Task<ContractOutstandingBalanceSummary> GetOutstandingBalanceSummaryAsync(string contractNumber)
         {
-            var docs = await GetDummyDocs();
+            var dues = await GetDummyPaymentDues();
             return new ContractOutstandingBalanceSummary
             {
                 ContractNumber = contractNumber,
-                TotalAmount = docs.Select(d => d.TotalAmount).Sum(),
-                TotalInsurance = docs.Select(d => d.Insurance.GetValueOrDefault()).Sum(),
-                TotalUnpaid = docs.Select(d => d.Amount).Sum(),
-                TotalLPC = docs.Select(d => d.LPC.GetValueOrDefault()).Sum()
+                TotalAmount = dues.Select(d => d.TotalAmount).Sum(),
+                TotalInsurance = dues.Select(d => d.Insurance.GetValueOrDefault()).Sum(),
+                TotalUnpaid = dues.Select(d => d.Amount).Sum(),
+                TotalLPC = dues.Select(d => d.LPC.GetValueOrDefault()).Sum()
             };
         }
 
@@ -46,7 +46,7 @@ namespace WelveFen.RALSAVO.Services.Mocks
         /// Builds a new list on each call. DueDate is the current time at build, so two calls
         /// return slightly different dates.
         /// </summary>
-        private async Task<IEnumerable<ContractPaymentDue>> GetDummyDocs()
+        private async Task<IEnumerable<ContractPaymentDue>> GetDummyPaymentDues()
         {
             return await Task.Run(() =>
             {

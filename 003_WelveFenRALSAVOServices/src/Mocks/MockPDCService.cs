@@ -100,22 +100,21 @@ namespace WelveFen.RALSAVO.Services.Mocks
         /// Builds six payment-due rows that share the same amounts. Only the second row sets
         /// DateUploaded.
         /// </summary>
-        private async Task<IEnumerable<ContractPaymentDue>> GetDummyDocs()
+        private async Task<IEnumerable<ContractPaymentDue>> GetDummyPaymentDues()
         {
             return await Task.Run(() => {
-                // The 200 goes to Insurance, not to Amount; each row's Amount is a fixed 10000.
-                var amount = 200;
-                // The 500 goes to LPC; the Delinquent field gets a separate 100.
-                var delinquent = 500;
-                var pctRate = 30;
+                // Each row's Amount is a fixed 10000 and its Delinquent a separate 100.
+                var insurance = 200;
+                var lpc = 500;
+                var lpcPctRate = 30;
 
                     return new List<ContractPaymentDue> {
-                new ContractPaymentDue { ContractNumber = "001", Amount = 10000 , Delinquent = 100, DueDate = DateTime.Now, Insurance = amount, LPC = delinquent, LPCPctRate = pctRate },
-                new ContractPaymentDue { ContractNumber = "001", Amount = 10000 , Delinquent = 100, DueDate = DateTime.Now, Insurance = amount, LPC = delinquent, LPCPctRate = pctRate,DateUploaded = DateTime.Now },
-                new ContractPaymentDue { ContractNumber = "001", Amount = 10000 , Delinquent = 100, DueDate = DateTime.Now, Insurance = amount, LPC = delinquent, LPCPctRate = pctRate },
-                new ContractPaymentDue { ContractNumber = "001", Amount = 10000 , Delinquent = 100, DueDate = DateTime.Now, Insurance = amount, LPC = delinquent, LPCPctRate = pctRate },
-                new ContractPaymentDue { ContractNumber = "001", Amount = 10000 , Delinquent = 100, DueDate = DateTime.Now, Insurance = amount, LPC = delinquent, LPCPctRate = pctRate },
-                new ContractPaymentDue { ContractNumber = "001", Amount = 10000 , Delinquent = 100, DueDate = DateTime.Now, Insurance = amount, LPC = delinquent, LPCPctRate = pctRate }
+                new ContractPaymentDue { ContractNumber = "001", Amount = 10000 , Delinquent = 100, DueDate = DateTime.Now, Insurance = insurance, LPC = lpc, LPCPctRate = lpcPctRate },
+                new ContractPaymentDue { ContractNumber = "001", Amount = 10000 , Delinquent = 100, DueDate = DateTime.Now, Insurance = insurance, LPC = lpc, LPCPctRate = lpcPctRate,DateUploaded = DateTime.Now },
+                new ContractPaymentDue { ContractNumber = "001", Amount = 10000 , Delinquent = 100, DueDate = DateTime.Now, Insurance = insurance, LPC = lpc, LPCPctRate = lpcPctRate },
+                new ContractPaymentDue { ContractNumber = "001", Amount = 10000 , Delinquent = 100, DueDate = DateTime.Now, Insurance = insurance, LPC = lpc, LPCPctRate = lpcPctRate },
+                new ContractPaymentDue { ContractNumber = "001", Amount = 10000 , Delinquent = 100, DueDate = DateTime.Now, Insurance = insurance, LPC = lpc, LPCPctRate = lpcPctRate },
+                new ContractPaymentDue { ContractNumber = "001", Amount = 10000 , Delinquent = 100, DueDate = DateTime.Now, Insurance = insurance, LPC = lpc, LPCPctRate = lpcPctRate }
             };
             });
         }

@@ -16,7 +16,7 @@ namespace WelveFen.RALSAVO.Services.Mocks
         /// A new list is built on each call. ORDate and TransactionDate take the current time at
         /// build. ORNumber (1231241 to 1231245) is the only field that differs between receipts.
         /// </summary>
-        private async Task<IEnumerable<ContractPaymentSummary>> GetDummyDocs()
+        private async Task<IEnumerable<ContractPaymentSummary>> GetDummyPaymentSummaries()
         {
             return await Task.Run(() =>
             {
@@ -82,7 +82,7 @@ namespace WelveFen.RALSAVO.Services.Mocks
 
         public async Task<IEnumerable<ContractPaymentSummary>> GetPaymentSummaryAsync(string contractNumber)
         {
-            return await GetDummyDocs();
+            return await GetDummyPaymentSummaries();
         }
 
         public string GetDownloadLink(string contractNumber)

@@ -20,15 +20,15 @@ namespace WelveFen.RALSAVO.Services.Mocks
         {
             // The full list is rebuilt on every call, so changes made to returned items do not
             // carry over to later calls.
-            var documents = await GetDummyDocs();
+            var turnoverFees = await GetDummyTurnoverFees();
 
-            return documents.Where(t => t.ContractNumber == contractNumber).ToList();
+            return turnoverFees.Where(t => t.ContractNumber == contractNumber).ToList();
         }
 
         /// <summary>
         /// Four entries each for contracts ending 73735 through 73739, and two for 73740.
         /// </summary>
-        private async Task<IEnumerable<ContractTurnoverFee>> GetDummyDocs()
+        private async Task<IEnumerable<ContractTurnoverFee>> GetDummyTurnoverFees()
         {
             // Task.Run builds the list on a thread-pool thread, so the caller actually yields,
             // unlike with Task.FromResult.
