@@ -45,7 +45,7 @@ namespace WelveFen.RALSAVO.Services
                 // A 500 is rejected before deserializing, since its body may not be a Response
                 // envelope; other failures rely on the body carrying one.
                 if (_apiResult.StatusCode == System.Net.HttpStatusCode.InternalServerError)
-                    throw new ApplicationException(string.Concat("Error while getting account info"));
+                    throw new ApplicationException("Error while getting account info");
 
                 var result = JsonConvert.DeserializeObject<Response<AccountInfoResponse>>(resultContent);
 
@@ -275,9 +275,9 @@ namespace WelveFen.RALSAVO.Services
                         var webSettingsResult = JsonConvert.DeserializeObject<Models.Responses.WebSettingsResponse>(await readTask, settings);
                         // FirstOrDefault yields null when no "EnableOTPMobile" entry exists; the
                         // stored OTP status is then null, which sign-in reads as no OTP step.
-                        var OTPDate = webSettingsResult.Datas.Where(x => x.Type == "EnableOTPMobile").FirstOrDefault();
+                        var otpSetting = webSettingsResult.Datas.Where(x => x.Type == "EnableOTPMobile").FirstOrDefault();
 
-                        var OTPStatus = OTPDate?.Value;
+                        var OTPStatus = otpSetting?.Value;
 
                         // The brand query is lazy: it is evaluated when the caller enumerates or
                         // serializes it, after this method has returned, and keeps every matching
@@ -395,7 +395,7 @@ namespace WelveFen.RALSAVO.Services
 
                 var client = new HttpClient();
 
-                var discoveryDoc = await client.GetDiscoveryDocumentAsync(AppSettingsManager.Settings["Authorization:DiscoveryDocument"].ToString());
+                var discoveryDoc = await client.GetDiscoveryDocumentAsync(AppSettingsManager.Settings["Authorization:DiscoveryDocument"]);
 
                 // A failed discovery throws; RunExHandledOperationAsync decides how that surfaces
                 // to the caller.

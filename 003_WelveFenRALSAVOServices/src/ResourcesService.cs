@@ -42,21 +42,21 @@ namespace WelveFen.RALSAVO.Services
         public async Task<LoginResourcesModel> GetLoginResoursesAsync()
         {
             string key = AppSettingsManager.Settings["WebSettings:Key"];
-            string logoFilepath = $"Asset/image?filename={key}/Resources/otplogo.png";
+            string otpLogoPath = $"Asset/image?filename={key}/Resources/otplogo.png";
             // Plain concatenation, unlike UrlHelper.Combine elsewhere, so BaseApiUrl must end with
             // '/' or the path joins onto the host.
-            string logoFilepath2 = this.Settings.BaseApiUrl + logoFilepath;
+            string otpLogoUrl = this.Settings.BaseApiUrl + otpLogoPath;
 
             string backGroundImgPath = $"Asset/image?filename={key}/Resources/loginbg.jpg";
-            string backGroundImgPath2 = this.Settings.BaseApiUrl + backGroundImgPath;
-            string logoImgPath3 = $"Asset/image?filename={key}/Resources/logo.png";
-            string logoImgPath4 = this.Settings.BaseApiUrl + logoImgPath3;
+            string backGroundImgUrl = this.Settings.BaseApiUrl + backGroundImgPath;
+            string logoImgPath = $"Asset/image?filename={key}/Resources/logo.png";
+            string logoImgUrl = this.Settings.BaseApiUrl + logoImgPath;
 
             string loadingImgPath = $"Asset/image?filename={key}/Loading/loading.gif";
-            string loadingImgPath2 = this.Settings.BaseApiUrl + loadingImgPath;
+            string loadingImgUrl = this.Settings.BaseApiUrl + loadingImgPath;
 
             return new LoginResourcesModel
-            { LoginBackGroundUrl = backGroundImgPath2, LoginLogoUrl = logoImgPath4, LoadingGIFurl = loadingImgPath2, OtpLogo = logoFilepath2 };
+            { LoginBackGroundUrl = backGroundImgUrl, LoginLogoUrl = logoImgUrl, LoadingGIFurl = loadingImgUrl, OtpLogo = otpLogoUrl };
         }
 
         /// <summary>
@@ -85,26 +85,26 @@ namespace WelveFen.RALSAVO.Services
 
                     if (_apiResult.IsSuccessStatusCode)
                     {
-                        var jObject = JsonConvert.DeserializeObject<Response<List<BannerModel>>>(result);
+                        var response = JsonConvert.DeserializeObject<Response<List<BannerModel>>>(result);
                         // A null result means the body was empty or "null".
-                        if (jObject == null)
+                        if (response == null)
                         {
                             throw new ApplicationException("Somethin went wrong while loading resources");
                         }
-                        if (!jObject.Succeeded)
+                        if (!response.Succeeded)
                         {
                             throw new ApplicationException("Somethin went wrong while loading resources.");
                         }
                         string key = AppSettingsManager.Settings["WebSettings:Key"];
-                        foreach (var banner in jObject.Data)
+                        foreach (var banner in response.Data)
                         {
                             // Same rewrite as for property images: the key goes right after the
                             // first '=', so the URL must contain one.
                             var strArr = banner.ImageUrl.Split('=');
                             var imgUrl = strArr[0] + "=" + key + "/" + strArr[1];
-                            BannerModel banner2 = new BannerModel()
+                            BannerModel rewrittenBanner = new BannerModel()
                             { Title = banner.Title, ImageLink = banner.ImageLink, ImageUrl = imgUrl };
-                            bannerList.Add(banner2);
+                            bannerList.Add(rewrittenBanner);
                         }
                         return bannerList;
                     }
@@ -141,28 +141,28 @@ namespace WelveFen.RALSAVO.Services
 
                     if (_apiResult.IsSuccessStatusCode)
                     {
-                        var jObject = JsonConvert.DeserializeObject<Response<IconsModel>>(result);
-                        if (jObject == null)
+                        var response = JsonConvert.DeserializeObject<Response<IconsModel>>(result);
+                        if (response == null)
                         {
                             throw new ApplicationException("Somethin went wrong while loading resources");
                         }
-                        if (!jObject.Succeeded)
+                        if (!response.Succeeded)
                         {
                             throw new ApplicationException("Somethin went wrong while loading resources.");
                         }
                         // Every public property of IconsModel is taken to be a string URL; a null
                         // value throws, and so does a property that isn't a string or has no
                         // setter.
-                        var properties = jObject.Data.GetType().GetProperties();
+                        var properties = response.Data.GetType().GetProperties();
                         string key = AppSettingsManager.Settings["WebSettings:Key"];
                         foreach (var prop in properties)
                         {
-                            var strArr = prop.GetValue(jObject.Data).ToString().Split('=');
+                            var strArr = prop.GetValue(response.Data).ToString().Split('=');
                             // Example: "img?f=home.png" with key "K" becomes "img?f=K/home.png".
                             var imgUrl = strArr[0] + "=" + key + "/" + strArr[1];
-                            prop.SetValue(jObject.Data, imgUrl);
+                            prop.SetValue(response.Data, imgUrl);
                         }
-                        await this._secureSettingService.SetValueAsync<IconsModel>(SecuredItem.Icons, jObject.Data);
+                        await this._secureSettingService.SetValueAsync<IconsModel>(SecuredItem.Icons, response.Data);
                     }
                 }
             }
@@ -195,16 +195,16 @@ namespace WelveFen.RALSAVO.Services
 
                     if (_apiResult.IsSuccessStatusCode)
                     {
-                        var jObject = JsonConvert.DeserializeObject<Response<IconsModel>>(result);
-                        if (jObject == null)
+                        var response = JsonConvert.DeserializeObject<Response<IconsModel>>(result);
+                        if (response == null)
                         {
                             throw new ApplicationException("Somethin went wrong while loading resources");
                         }
-                        if (!jObject.Succeeded)
+                        if (!response.Succeeded)
                         {
                             throw new ApplicationException("Somethin went wrong while loading resources.");
                         }
-                        return jObject.Data;
+                        return response.Data;
                     }
                     // A failed status or any exception gives null rather than throwing.
                     return null;
@@ -238,16 +238,16 @@ namespace WelveFen.RALSAVO.Services
 
                     if (_apiResult.IsSuccessStatusCode)
                     {
-                        var jObject = JsonConvert.DeserializeObject<Response<IconsModel>>(result);
-                        if (jObject == null)
+                        var response = JsonConvert.DeserializeObject<Response<IconsModel>>(result);
+                        if (response == null)
                         {
                             throw new ApplicationException("Somethin went wrong while loading resources");
                         }
-                        if (!jObject.Succeeded)
+                        if (!response.Succeeded)
                         {
                             throw new ApplicationException("Somethin went wrong while loading resources.");
                         }
-                        return jObject.Data;
+                        return response.Data;
                     }
                     return null;
                 }

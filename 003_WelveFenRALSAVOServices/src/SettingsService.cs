@@ -83,13 +83,13 @@ namespace WelveFen.RALSAVO.Services
             {
                 var username = AppSettingsManager.Settings["MobileVersionAPI:Username"];
                 var password = AppSettingsManager.Settings["MobileVersionAPI:Password"];
-                var secretBaseUrl = $"{AppSettingsManager.Settings["MobileVersionAPI:BaseUrl"]}token?username={username}&password={password}";
+                var tokenUrl = $"{AppSettingsManager.Settings["MobileVersionAPI:BaseUrl"]}token?username={username}&password={password}";
                 var getUrl = string.Concat(AppSettingsManager.Settings["MobileVersionAPI:BaseUrl"], $"api/v1/Mobile/Config/Version/{version}");
                 var api = new ApiClient();
 
                 api.DisableThrowErrorWhenUnauthorized();
 
-                var postRespone = await api.PostAsync(secretBaseUrl, new { });
+                var postRespone = await api.PostAsync(tokenUrl, new { });
 
                 // A failed token request stores only the up-to-date flag as false and leaves any
                 // earlier environment keys untouched.
