@@ -1,8 +1,7 @@
 namespace WelveFen.RALSAVO.Services.Models
 {
     /// <summary>
-    /// Pairs a document type with its file. The class name is spelled differently from its file
-    /// name, so use the class name when referring to it.
+    /// Pairs a document type with its file.
     /// </summary>
     public class DocumentAttachement
     {
