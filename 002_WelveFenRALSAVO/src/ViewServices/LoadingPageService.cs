@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using WelveFen.RALSAVO.Views;
 using Xamarin.Forms;
@@ -19,8 +20,19 @@ namespace WelveFen.RALSAVO.ViewServices
         {
             Device.BeginInvokeOnMainThread(async () =>
             {
-                if (Application.Current?.MainPage != null && !IsShown)
-                    await Application.Current.MainPage.Navigation.PushModalAsync(_loadingPage ??= new LoadingPage(), false);
+                if (Application.Current?.MainPage == null || IsShown)
+                    return;
+                try
+                {
+                    _loadingPage ??= new LoadingPage();
+                }
+                catch (KeyNotFoundException)
+                {
+                    // The animation's address is read from the stored settings, which sign-out clears
+                    // and LoginPage fetches again only after its overlay is due: this wait shows none.
+                    return;
+                }
+                await Application.Current.MainPage.Navigation.PushModalAsync(_loadingPage, false);
             });
         }
 
